@@ -1,0 +1,12 @@
+using WelbeVel.Events.Api;
+
+/// <summary>
+/// Carries no data; the event type alone signals that dumping finished.
+/// </summary>
+public class DumpingCompleteEvent : BaseEvent
+{
+    public DumpingCompleteEvent()
+    {
+
+    }
+}

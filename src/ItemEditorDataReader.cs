@@ -1,0 +1,71 @@
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
+
+public class ItemEditorDataReader
+{
+    public ItemEditorDataReader()
+    {
+    }
+
+    public static void SaveObject(object obj, string fileName)
+    {
+        BinaryFormatter bf = new BinaryFormatter();
+        //Application.persistentDataPath is a string, so if you wanted you can put that into debug.log if you want to know where save games are located
+        FileStream stream = File.Create(Application.persistentDataPath + "/" + fileName + ".dat"); //you can call it anything you want
+        bf.Serialize(stream, obj);
+        stream.Close();
+    }
+
+    public static void StringToFile(string text, string name, string path, string extention)
+    {
+        File.WriteAllText(path + @"/" + name + "." + extention, text);
+    }
+
+    public static string FileToString(string name, string path, string extention)
+    {
+        return File.ReadAllText(path + @"/" + name + "." + extention);
+    }
+
+    public static T LoadObject<T>(string fileName)
+    {
+        T loadedObject = default(T);
+
+        if (File.Exists(Application.persistentDataPath + "/" + fileName + ".dat"))
+        {
+            BinaryFormatter bf = new BinaryFormatter();
+            FileStream stream = File.Open(Application.persistentDataPath + "/" + fileName + ".dat", FileMode.Open);
+            loadedObject = (T)bf.Deserialize(stream);
+            stream.Close();
+        }
+
+        if (loadedObject == null)
+        {
+            return default(T);
+        }
+        return loadedObject;
+    }
+
+    public static void DeleteData(string file)
+    {
+        DirectoryInfo info = new DirectoryInfo(Application.persistentDataPath); //datapath
+        FileInfo[] fileInfo = info.GetFiles();
+        foreach (FileInfo Files in fileInfo)
+        {
+            if (Files.Name == file + ".dat")
+            {
+                Files.Delete();
+            }
+        }
+    }
+
+    public static void DeleteAllFiles()
+    {
+        DirectoryInfo info = new DirectoryInfo(Application.persistentDataPath); //datapath
+        FileInfo[] fileInfo = info.GetFiles();
+        foreach (FileInfo Files in fileInfo)
+        {
+            Files.Delete();
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SetArcadeControls : MonoBehaviour
+{
+    public Toggle toggle;
+
+    private void Start()
+    {
+        // A stored 0 means arcade is on. A missing key also reads 0, so arcade is the default.
+        float isArcade = PlayerPrefs.GetInt("Arcade");
+
+        if (toggle != null)
+        {
+            if (isArcade == 0)
+            {
+                toggle.isOn = true;
+            }
+            else
+            {
+                toggle.isOn = false;
+            }
+        }
+    }
+
+    public void UseArcadeControls(bool isTrue)
+    {
+        if (isTrue == true)
+        {
+            PlayerPrefs.SetInt("Arcade", 0);
+        }
+        else
+        {
+            PlayerPrefs.SetInt("Arcade", 1);
+        }
+
+        // Listeners receive the stored int, 0 for arcade and 1 otherwise, not the toggle's bool.
+        VehicleControllerEvents.ToggleArcadeControls(PlayerPrefs.GetInt("Arcade"));
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using WelbeVel.Events.Api;
+
+/// <summary>
+/// Carries the star index. Subclasses differ only by type, because listeners register per event
+/// type.
+/// </summary>
+public class StarEvent : BaseEvent
+{
+    public int Index;
+
+    public StarEvent(int index)
+    {
+        Index = index;
+    }
+
+}
+
+public class ActivateStarEvent : StarEvent
+{
+    public ActivateStarEvent(int index) : base(index) { }
+}
+
+public class DeactivateStarEvent : StarEvent
+{
+    public DeactivateStarEvent(int index) : base(index) { }
+}
