@@ -1,0 +1,4 @@
+namespace WelbeVel.Events.Api
+{
+	public delegate void EventDelegate<T>(T e) where T : BaseEvent;
+}

@@ -1,0 +1,85 @@
+// Stand-ins for UnityEngine's Texture2D, Sprite and Rect. A texture keeps its pixels in memory; a
+// sprite is a rectangle of a texture. Nothing is rendered.
+using System;
+
+namespace UnityEngine
+{
+    public enum TextureFormat
+    {
+        RGB24 = 3,
+    }
+
+    [Serializable]
+    public struct Rect
+    {
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+
+        public float x { get; set; }
+
+        public float y { get; set; }
+
+        public float width { get; set; }
+
+        public float height { get; set; }
+    }
+
+    public class Texture2D : Object
+    {
+        private Color[] pixels;
+
+        public Texture2D(int width, int height)
+        {
+            Resize(width, height);
+        }
+
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height)
+        {
+        }
+
+        public int width { get; private set; }
+
+        public int height { get; private set; }
+
+        public Color[] GetPixels()
+        {
+            return (Color[])pixels.Clone();
+        }
+
+        public void SetPixels(Color[] colors)
+        {
+            if (colors.Length != pixels.Length) throw new ArgumentException("Texture2D.SetPixels: size of data to be filled was larger than the size of the texture");
+            pixels = (Color[])colors.Clone();
+        }
+
+        /// <summary>Gives the texture a new size; its pixels are undefined (blank) after it.</summary>
+        public bool Resize(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            pixels = new Color[width * height];
+            return true;
+        }
+
+        public void Apply()
+        {
+        }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+
+        public Rect rect { get; private set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, rect = rect };
+        }
+    }
+}

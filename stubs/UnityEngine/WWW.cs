@@ -1,0 +1,51 @@
+// Stand-in for UnityEngine.WWW: fetches a URL over HTTP (or a file:// address from disk) in the
+// background; a coroutine that yields it resumes once it is done.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction
+    {
+        private static readonly HttpClient client = new HttpClient();
+
+        private readonly Task<byte[]> request;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            var uri = new Uri(url);
+            request = uri.IsFile ? Task.Run(() => File.ReadAllBytes(uri.LocalPath)) : client.GetByteArrayAsync(uri);
+        }
+
+        public string url { get; private set; }
+
+        public bool isDone
+        {
+            get { return request.IsCompleted; }
+        }
+
+        public override bool keepWaiting
+        {
+            get { return !isDone; }
+        }
+
+        public string error
+        {
+            get { return request.IsFaulted ? request.Exception.GetBaseException().Message : null; }
+        }
+
+        public byte[] bytes
+        {
+            get { return isDone && !request.IsFaulted ? request.Result : new byte[0]; }
+        }
+
+        public string text
+        {
+            get { return Encoding.UTF8.GetString(bytes); }
+        }
+    }
+}
