@@ -1,5 +1,4 @@
 using UnityEngine;
-using WelbeVel.Melee;
 using WelbeVel.Events.Impl;
 using WelbeVel.Events.Api;
 using UnityEngine.UI;

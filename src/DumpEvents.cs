@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using WelbeVel.Melee;
 using WelbeVel.Events.Impl;
 
 /// <summary>

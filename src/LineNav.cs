@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Pathfinding;
 using TheKnightsOfUnity.LineRendererPro;
 
-[RequireComponent(typeof(TheKnightsOfUnity.LineRendererPro.LineRendererPro))]
+[UnityEngine.RequireComponent(typeof(TheKnightsOfUnity.LineRendererPro.LineRendererPro))]
 public class LineNav : UnityEngine.MonoBehaviour
 {
     /// <summary>

@@ -24,5 +24,13 @@ namespace UnityEngine
         {
             Console.Error.WriteLine(exception);
         }
+
+        public static void DrawLine(Vector3 start, Vector3 end, Color color)
+        {
+        }
+
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
+        {
+        }
     }
 }

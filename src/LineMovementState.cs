@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether a mover is driving along its line.
+/// </summary>
+public enum LineMovementState
+{
+    Moving
+}
