@@ -83,6 +83,42 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// As the engine's serializer does for a new component or asset: a serialized field that is
+        /// null gets an empty string, array or list, or a new instance of its serializable class.
+        /// </summary>
+        public static void FillDefaults(object target, int depth = 0)
+        {
+            for (var type = target.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(ScriptableObject) && type != typeof(object); type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!IsSerialized(field) || field.GetValue(target) != null) continue;
+                    var fieldType = field.FieldType;
+                    if (fieldType == typeof(string))
+                    {
+                        field.SetValue(target, "");
+                    }
+                    else if (fieldType.IsArray)
+                    {
+                        field.SetValue(target, Array.CreateInstance(fieldType.GetElementType(), 0));
+                    }
+                    else if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>))
+                    {
+                        field.SetValue(target, Activator.CreateInstance(fieldType));
+                    }
+                    else if (depth < 7 && fieldType.IsClass && !fieldType.IsAbstract && !typeof(Object).IsAssignableFrom(fieldType)
+                        && fieldType.IsDefined(typeof(SerializableAttribute), false)
+                        && fieldType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    {
+                        var value = Activator.CreateInstance(fieldType, true);
+                        FillDefaults(value, depth + 1);
+                        field.SetValue(target, value);
+                    }
+                }
+            }
+        }
+
         private static bool IsSerialized(FieldInfo field)
         {
             return (field.IsPublic || field.IsDefined(typeof(SerializeField), true))

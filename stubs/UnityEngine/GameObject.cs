@@ -156,6 +156,7 @@ namespace UnityEngine
         internal Component AddComponentRaw(Type type)
         {
             var component = (Component)Activator.CreateInstance(type, true);
+            Cloner.FillDefaults(component);
             component.gameObjectOf = this;
             components.Add(component);
             return component;

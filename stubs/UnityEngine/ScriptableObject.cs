@@ -16,6 +16,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             var asset = (ScriptableObject)Activator.CreateInstance(type, true);
+            Cloner.FillDefaults(asset);
             asset.Loaded();
             return asset;
         }
