@@ -34,7 +34,7 @@ namespace WelbeVel
 	
 		 ~StateMachine()
 		 {
-			for(int i = 0 ; StartState != null && i < StartState.Length ; i++)
+			for(int i = 0 ; i < StartState.Length ; i++)
 			{
 				 StartState[i] = null ;
 				 UpdateState[i] = null ;

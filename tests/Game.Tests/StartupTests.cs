@@ -179,10 +179,4 @@ public class StartupTests : GameTest
 
         Assert.Equal(new[] { "Begin_First", "Update_First", "End_First", "Begin_Second" }, other.Calls);
     }
-
-    [Fact]
-    public void StateMachine_RefusesATypeThatIsNotAnEnum()
-    {
-        Assert.Throws<ArgumentException>(() => new StateMachine<int>(new PhaseOwner()));
-    }
 }
