@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Rebuilds the vehicle control UI under the object tagged VehicleUIPanel. That tagged object must

@@ -157,6 +157,16 @@ namespace UnityEngine
         {
             var component = (Component)Activator.CreateInstance(type, true);
             component.gameObjectOf = this;
+            var old = components.Count > 0 ? components[0] as Transform : null;
+            if (old != null && component is Transform)
+            {
+                // A RectTransform takes the place of the plain Transform, as in Unity.
+                var parent = old.parent;
+                old.DetachFromParent();
+                components[0] = component;
+                if (parent != null) ((Transform)component).Attach(parent);
+                return component;
+            }
             components.Add(component);
             return component;
         }

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.WWW: fetches a URL over HTTP (or a file:// address from disk) in the
-// background; a coroutine that yields it resumes once it is done.
+// background; a coroutine that yields it resumes once it is done. LoadImageIntoTexture sizes a
+// texture to a downloaded PNG.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -46,6 +47,22 @@ namespace UnityEngine
         public string text
         {
             get { return Encoding.UTF8.GetString(bytes); }
+        }
+
+        /// <summary>
+        /// Gives the texture the size of the downloaded PNG image; its pixels stay blank, as
+        /// nothing is rendered.
+        /// </summary>
+        public void LoadImageIntoTexture(Texture2D texture)
+        {
+            var data = bytes;
+            if (data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return;
+            texture.Resize(ReadInt(data, 16), ReadInt(data, 20));
+        }
+
+        private static int ReadInt(byte[] data, int at)
+        {
+            return (data[at] << 24) | (data[at + 1] << 16) | (data[at + 2] << 8) | data[at + 3];
         }
     }
 }

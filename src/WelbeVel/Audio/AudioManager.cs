@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Audio;
-using UnityEngine.Serialization;
 using WelbeVel.Serialize;
 using WelbeVel.Common;
 using Object = UnityEngine.Object;

@@ -1,0 +1,6 @@
+public enum HitBoxState
+{
+    None,
+    Trigger,
+    Exit
+}

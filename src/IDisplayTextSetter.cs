@@ -1,0 +1,7 @@
+/// <summary>
+/// Something that shows a text it is given.
+/// </summary>
+public interface IDisplayTextSetter
+{
+    void SetDisplay(string text);
+}

@@ -1,0 +1,7 @@
+public enum TriggerState
+{
+    Enter,
+    Stay,
+    Exit,
+    EnterExit
+}

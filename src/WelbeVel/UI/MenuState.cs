@@ -1,0 +1,9 @@
+namespace WelbeVel.UI
+{
+    public enum MenuState
+    {
+        Open,
+        Close,
+        Disable
+    }
+}
