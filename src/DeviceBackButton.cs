@@ -48,9 +48,9 @@ public class DeviceBackButton : MonoBehaviour
 
     private void OnMenuChanged(MenuInfo menuInfo)
     {
-        // Back is allowed only on the menu whose Id equals _enableAtID. Enabling waits _delay
-        // seconds; disabling takes effect at once.
-        var enable = menuInfo.Id == _enableAtID;
+        // Back is allowed only on the menu whose Id equals _enableAtID, and not once the last menu
+        // has closed. Enabling waits _delay seconds; disabling takes effect at once.
+        var enable = menuInfo != null && menuInfo.Id == _enableAtID;
         // Add some delay so the user clicking back won't flood our system with KeyEvents.
         if (enable)
         {

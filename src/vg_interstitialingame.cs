@@ -49,14 +49,18 @@ public class vg_interstitialingame : MonoBehaviour
 
     void Start()
     {
+        StartCoroutine(loadbanner());
     }
 
     public void clicked()
     {
+        StartCoroutine(makeclick());
     }
 
     public void closenow()
     {
+        Time.timeScale = 1;
+        StartCoroutine(removenowdelay());
     }
 
     IEnumerator removenowdelay()

@@ -275,12 +275,12 @@ namespace WelbeVel.UI
         private float lastCloseTime;
         public virtual void CloseCurrentMenu()
         {
-            // Calls within 0.5 s of the last accepted one are ignored. Time.time is scaled time
-            // and does not advance while timeScale is 0.
-            if (lastCloseTime + 0.5f > Time.time)
+            // Calls within 0.5 s of the last accepted one are ignored. Unscaled time, so the wait
+            // also ends while timeScale is 0.
+            if (lastCloseTime + 0.5f > Time.unscaledTime)
                 return;
             // The time is stamped even when the close is then refused for the startup menu.
-            lastCloseTime = Time.time;
+            lastCloseTime = Time.unscaledTime;
             if (menusHistory.Count > 0)
             {
                 MenuInfo menu = menusHistory[0];
