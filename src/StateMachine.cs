@@ -36,6 +36,8 @@ public class StateMachine<T> where T : struct, IConvertible {
 
     ~StateMachine()
     {
+        // A constructor that threw for a non-enum T left the arrays unset.
+        if (StartState == null) return;
         for (int i = 0; i < StartState.Length; i++)
         {
             StartState[i] = null;
