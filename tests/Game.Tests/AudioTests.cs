@@ -56,7 +56,9 @@ public class AudioTests : GameTest
         holder.SetActive(true);
         UnityEngine.Object.Destroy(holder);
         Host.Frame();
-        Assert.Equal(3, manager.GetAudioSources(SoundType.FX).OneShots.Count(s => s.Key == bang));
+        var sceneAudio = new SceneAudio { AudioSettings = new[] { new SoundIdSettings { id = "wind", AudioClip = bang } } };
+        manager.PlayOneShot(sceneAudio.AudioSettings[0]);
+        Assert.Equal(4, manager.GetAudioSources(SoundType.FX).OneShots.Count(s => s.Key == bang));
 
         var buttonSound = ScriptableObject.CreateInstance<ButtonSound>();
         buttonSound.OnClick = new SoundClipSettings { AudioClip = bang, volume = 0.5f };
