@@ -16,7 +16,7 @@ namespace UnityEngine.Audio
         {
             foreach (var groupName in groupNames)
             {
-                groups.Add(new AudioMixerGroup { name = groupName, audioMixer = this });
+                groups.Add(new AudioMixerGroup { name = groupName });
             }
             foreach (var parameter in exposedParameters) parameters[parameter] = 0f;
         }
