@@ -1,5 +1,4 @@
 using UnityEngine;
-using WelbeVel.Melee;
 
 /// <summary>
 /// Completion comes only from outside, by calling Complete.

@@ -1,7 +1,6 @@
 using WelbeVel.Events.Impl;
 using UnityEngine;
 using UnityEngine.Events;
-using WelbeVel.Melee;
 
 /// <summary>
 /// Passes bus start and end events on to inspector UnityEvents, and raises progress, completion and

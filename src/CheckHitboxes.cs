@@ -22,12 +22,12 @@ public class CheckHitboxes : MonoBehaviour
     }
 
     /// <summary>
-    /// Counter tracks how many triggers are currently inside. Trigger+Enter adds 1 and Exit+Exit
+    /// Counter tracks how many triggers are currently inside. Trigger+Enter adds 1 and None+Exit
     /// subtracts 1; any other pair is only logged. For example, two enters and one exit leave 1.
     /// </summary>
     private void OnHitBoxStateChanged(HitBoxState hitboxState, TriggerState triggerState)
     {
-        if(hitboxState == HitBoxState.Exit && triggerState == TriggerState.Exit)
+        if(hitboxState == HitBoxState.None && triggerState == TriggerState.Exit)
         {
             Counter -= 1;
         }

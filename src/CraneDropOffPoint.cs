@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
-using WelbeVel.Melee;
 
 /// <summary>
 /// Zone that collects pickups resting inside it and completes once totalObjects distinct pickups

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Serialization;
-using WelbeVel.Melee;
 
 /// <summary>
 /// Completes when its drop-off point reports completion while this objective is active.

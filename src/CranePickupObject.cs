@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using WelbeVel.Melee;
 
 /// <summary>
 /// Crane load: plays hook, unhook and impact sounds, colours a marker by placement, and costs a

@@ -143,6 +143,7 @@ public class ForkliftPalleteObjective : MissionObjective
             for (int j = 0; j < PalleteDropoffPoints[i].Pallets.Length; j++)
             {
                 PalleteDropoffPoints[i].Pallets[j].palleteTag = PalleteDropoffPoints[i].palleteTag;
+                PalleteDropoffPoints[i].Pallets[j].tag = PalleteDropoffPoints[i].palleteTag.ToString();
                 PalleteDropoffPoints[i].Pallets[j].dropoffTag = PalleteDropoffPoints[i].dropoffTag;
 
             }

@@ -141,8 +141,8 @@ public class HitBox : MonoBehaviour
 
     private bool CheckLayer(int layer)
     {
-        // This matches only when the layer number equals _layer.value exactly.
-        return layer == _layer.value;
+        // Matches when the layer's bit is set in the _layer mask.
+        return (_layer.value & (1 << layer)) != 0;
     }
 
     private void HitBoxStateChanged(HitBoxState hitboxState, TriggerState triggerState)

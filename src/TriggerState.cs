@@ -1,7 +1,8 @@
+[System.Flags]
 public enum TriggerState
 {
-    Enter,
-    Stay,
-    Exit,
-    EnterExit
+    Enter = 1,
+    Stay = 2,
+    Exit = 4,
+    EnterExit = Enter | Exit
 }

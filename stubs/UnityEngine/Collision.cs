@@ -5,6 +5,12 @@ namespace UnityEngine
     public class Collision
     {
         internal Collider m_Collider;
+        internal Vector3 m_RelativeVelocity;
+
+        public Vector3 relativeVelocity
+        {
+            get { return m_RelativeVelocity; }
+        }
 
         public GameObject gameObject
         {

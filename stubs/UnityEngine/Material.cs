@@ -7,6 +7,22 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
+        public Material()
+        {
+        }
+
+        public Material(Material source)
+        {
+            colors = new Dictionary<string, Color>(source.colors);
+        }
+
+        /// <summary>The main colour, the shader's "_Color".</summary>
+        public Color color
+        {
+            get { return GetColor("_Color"); }
+            set { SetColor("_Color", value); }
+        }
+
         public void SetColor(string name, Color value)
         {
             colors[name] = value;
