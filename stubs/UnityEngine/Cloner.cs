@@ -123,7 +123,8 @@ namespace UnityEngine
         {
             return (field.IsPublic || field.IsDefined(typeof(SerializeField), true))
                 && !field.IsNotSerialized && !field.IsInitOnly && !field.IsLiteral
-                && !typeof(Delegate).IsAssignableFrom(field.FieldType);
+                && !typeof(Delegate).IsAssignableFrom(field.FieldType)
+                && !(field.FieldType.IsArray && field.FieldType.GetArrayRank() > 1);
         }
 
         private static object CopyValue(object value, Type type, Dictionary<object, object> map, int depth)

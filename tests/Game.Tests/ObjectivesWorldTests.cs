@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Stubs;
 using TheKnightsOfUnity.LineRendererPro;
@@ -12,6 +13,133 @@ using Xunit;
 /// </summary>
 public class ObjectivesWorldTests : GameTest
 {
+    /// <summary>An object with a box collider, as the other side of a trigger or collision.</summary>
+    private static BoxCollider Body(string tag, Vector3 position, int layer = 0)
+    {
+        var go = new GameObject(tag);
+        go.tag = tag;
+        go.layer = layer;
+        go.transform.position = position;
+        return go.AddComponent<BoxCollider>();
+    }
+
+    /// <summary>Builds a component on an inactive object, sets its fields, then wakes it as a scene load would.</summary>
+    private static T Build<T>(GameObject go, params (string field, object value)[] fields) where T : Component
+    {
+        bool active = go.activeSelf;
+        go.SetActive(false);
+        var component = go.AddComponent<T>();
+        foreach (var (field, value) in fields) Host.Set(component, field, value);
+        go.SetActive(active);
+        return component;
+    }
+
+    [Fact]
+    public void CheckHitboxes_CountsTheBoxesEnteredAndLeft()
+    {
+        var front = new GameObject("Front").AddComponent<HitBox>();
+        var back = new GameObject("Back").AddComponent<HitBox>();
+        var check = Build<CheckHitboxes>(new GameObject("Check"), ("HitBoxes", new[] { front, back }));
+        var player = Body("Player", Vector3.zero);
+
+        front.gameObject.SendMessage("OnTriggerEnter", player);
+        back.gameObject.SendMessage("OnTriggerEnter", player);
+        back.gameObject.SendMessage("OnTriggerStay", player);
+        Assert.Equal(2, check.Counter);
+        front.gameObject.SendMessage("OnTriggerExit", player);
+        Assert.Equal(1, check.Counter);
+        back.gameObject.SendMessage("OnTriggerEnter", Body("Car", Vector3.zero));
+        Assert.Equal(1, check.Counter);
+    }
+
+    [Fact]
+    public void HitBox_RaisesOnlyTheCheckedTriggerStatesForTheMatchingTagsOrLayers()
+    {
+        var tags = new GameObject("Tags").AddComponent<HitBox>();
+        Host.Set(tags, "_checkingMode", CheckingMode.MultipleTags);
+        Host.Set(tags, "_tags", new[] { "Car", "Trailer" });
+        Host.Set(tags, "_triggerStateChecking", TriggerState.Stay);
+        var layers = new GameObject("Layers").AddComponent<HitBox>();
+        Host.Set(layers, "_checkingMode", CheckingMode.Layer);
+        Host.Set(layers, "_layer", (LayerMask)(1 << 8));
+        var heard = new List<string>();
+        tags.OnTriggerEntered.AddListener(() => heard.Add("tags enter"));
+        tags.OnTriggerStayed.AddListener(() => heard.Add("tags stay"));
+        layers.OnTriggerEntered.AddListener(() => heard.Add("layers enter"));
+        layers.OnTriggerStayed.AddListener(() => heard.Add("layers stay"));
+        layers.OnTriggerExited.AddListener(() => heard.Add("layers exit"));
+
+        foreach (var other in new[] { Body("Trailer", Vector3.zero, 8), Body("Player", Vector3.zero, 3) })
+        {
+            foreach (var message in new[] { "OnTriggerEnter", "OnTriggerStay", "OnTriggerExit" })
+            {
+                tags.gameObject.SendMessage(message, other);
+                layers.gameObject.SendMessage(message, other);
+            }
+        }
+        Assert.Equal(new[] { "layers enter", "tags stay", "layers exit" }, heard);
+    }
+
+    [Fact]
+    public void Barrier_UnlocksOnlyWithEnoughStars()
+    {
+        var lockImage = new GameObject("Lock");
+        var starImage = new GameObject("Star");
+        var label = new GameObject("Label").AddComponent<Text>();
+        var barrier = Build<Barrier>(new GameObject("Barrier"), ("_lockImage", lockImage), ("_starImage", starImage), ("_starsLabel", label));
+        var heard = new List<string>();
+        barrier.OnCanBeUnlocked += id => heard.Add("can " + id);
+        barrier.OnUnlocked += (id, stars) => heard.Add("unlocked " + id + " " + stars);
+        barrier.OnButtonPressed += (id, can) => heard.Add("pressed " + id + " " + can);
+
+        barrier.Init(4, 6, 5, false, false);
+        barrier.Unlock();
+        barrier.OnClick();
+        Assert.Equal("5/6", label.text);
+        Assert.True(lockImage.activeSelf);
+
+        barrier.Init(4, 6, 6, false, false);
+        barrier.Unlock();
+        Assert.Equal(new[] { "pressed 4 False", "can 4", "unlocked 4 6" }, heard);
+        Assert.True(barrier.IsUnlocked);
+        Assert.False(lockImage.activeSelf || starImage.activeSelf || label.enabled);
+    }
+
+    [Fact]
+    public void Pickup_HoldsWhatItTouchesAndReleasesItOnExit()
+    {
+        var holder = new GameObject("Holder").transform;
+        var pickup = Build<Pickup>(new GameObject("Magnet"), ("_parentWhenPickup", holder));
+        var first = Body("Box", Vector3.zero);
+        var second = Body("Box", Vector3.one);
+
+        pickup.OnCollisionEnter(Host.CollisionWith(first));
+        Assert.Equal(holder, first.transform.parent);
+        pickup.gameObject.SendMessage("OnCollisionEnter", Host.CollisionWith(second));
+        Assert.Null(first.transform.parent);
+        Assert.Equal(holder, second.transform.parent);
+        pickup.gameObject.SendMessage("OnCollisionExit", Host.CollisionWith(second));
+        Assert.Null(second.transform.parent);
+    }
+
+    [Fact]
+    public void TerrainReset_GivesTheTerrainBackItsHeightsWhenDisabled()
+    {
+        var data = new TerrainData { heightmapResolution = 9 };
+        var heights = data.GetHeights(0, 0, 9, 9);
+        heights[4, 2] = 0.5f;
+        data.SetHeights(0, 0, heights);
+        var go = new GameObject("Terrain");
+        go.SetActive(false);
+        go.AddComponent<Terrain>().terrainData = data;
+        go.AddComponent<TerrainReset>();
+        go.SetActive(true);
+
+        data.SetHeights(1, 3, new float[2, 2] { { 0.1f, 0.2f }, { 0.3f, 0.4f } });
+        Assert.Equal(0.3f, data.GetHeights(0, 0, 9, 9)[4, 1]);
+        go.SetActive(false);
+        Assert.Equal(heights, data.GetHeights(0, 0, 9, 9));
+    }
     [Fact]
     public void LineNav_DrawsTheStraightPathFromThePlayerToTheTargetAndMovesThePointer()
     {
