@@ -8,13 +8,12 @@ using Pathfinding;
 using Xunit;
 
 /// <summary>
-/// The objectives placed in the world: parking, dumping, cement, crane, digging, bulldozing,
-/// pallets, transport, terrain editing and the navigation line.
+/// Base of the tests of the objectives placed in the world, with the scene-building helpers.
 /// </summary>
-public class ObjectivesWorldTests : GameTest
+public abstract class WorldTest : GameTest
 {
     /// <summary>An object with a box collider, as the other side of a trigger or collision.</summary>
-    private static BoxCollider Body(string tag, Vector3 position, int layer = 0)
+    protected static BoxCollider Body(string tag, Vector3 position, int layer = 0)
     {
         var go = new GameObject(tag);
         go.tag = tag;
@@ -24,7 +23,7 @@ public class ObjectivesWorldTests : GameTest
     }
 
     /// <summary>Builds a component on an inactive object, sets its fields, then wakes it as a scene load would.</summary>
-    private static T Build<T>(GameObject go, params (string field, object value)[] fields) where T : Component
+    protected static T Build<T>(GameObject go, params (string field, object value)[] fields) where T : Component
     {
         bool active = go.activeSelf;
         go.SetActive(false);
@@ -33,7 +32,13 @@ public class ObjectivesWorldTests : GameTest
         go.SetActive(active);
         return component;
     }
+}
 
+/// <summary>
+/// Hit boxes, the barrier, pickups, terrain reset and the navigation line.
+/// </summary>
+public class ObjectivesWorldTests : WorldTest
+{
     [Fact]
     public void CheckHitboxes_CountsTheBoxesEnteredAndLeft()
     {
