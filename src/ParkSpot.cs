@@ -48,6 +48,8 @@ public class ParkSpot : MissionObjective
     public override void Awake()
     {
         timer = GetComponent<ParkTimer>();
+        if (timer != null)
+            timer.onComplete = SetToComplete;
         NotParked();
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Physics queries, with no physics solver: rays and box sweeps are tested
 // against the world-space bounds (axis-aligned boxes) of the enabled colliders on active objects
 // whose layer is in the mask; the nearest hit wins. As in Unity, a collider that the ray or box
-// starts inside is not hit.
+// starts inside or touching is not hit.
 using System.Linq;
 using Stubs;
 
@@ -52,7 +52,7 @@ namespace UnityEngine
                 bool miss = false;
                 for (int axis = 0; axis < 3 && !miss; axis++)
                 {
-                    if (origin[axis] <= min[axis] || origin[axis] >= max[axis]) inside = false;
+                    if (origin[axis] < min[axis] || origin[axis] > max[axis]) inside = false;
                     if (Mathf.Abs(dir[axis]) < 1e-8f)
                     {
                         miss = origin[axis] < min[axis] || origin[axis] > max[axis];
