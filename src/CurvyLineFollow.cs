@@ -1,6 +1,5 @@
 using UnityEngine;
 using FluffyUnderware.Curvy.Controllers;
-using DG.Tweening;
 
 /// <summary>
 /// Drives the SplineController's speed. velocity is always clamped to the range 0 to TopSpeed.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 public class ObjectiveNavHandler : MonoBehaviour
 {
@@ -96,7 +95,7 @@ public class ObjectiveNavHandler : MonoBehaviour
         {
             Hide();
         }
-        if (state == MissionObjectiveState.Deactive)
+        if (state == MissionObjectiveState.Inactive)
         {
             Hide();
         }
