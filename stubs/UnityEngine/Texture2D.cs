@@ -51,6 +51,18 @@ namespace UnityEngine
             return (Color[])pixels.Clone();
         }
 
+        /// <summary>The pixels of a block, row by row from its bottom-left corner.</summary>
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            if (x < 0 || y < 0 || x + blockWidth > width || y + blockHeight > height) throw new ArgumentException("Texture2D.GetPixels: the block lies outside the texture");
+            var block = new Color[blockWidth * blockHeight];
+            for (int row = 0; row < blockHeight; row++)
+            {
+                Array.Copy(pixels, (y + row) * width + x, block, row * blockWidth, blockWidth);
+            }
+            return block;
+        }
+
         public void SetPixels(Color[] colors)
         {
             if (colors.Length != pixels.Length) throw new ArgumentException("Texture2D.SetPixels: size of data to be filled was larger than the size of the texture");

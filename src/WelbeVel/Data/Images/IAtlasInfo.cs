@@ -1,0 +1,6 @@
+namespace WelbeVel.Data.Images
+{
+    public interface IAtlasInfo
+    {
+    }
+}

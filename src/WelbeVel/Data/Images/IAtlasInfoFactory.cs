@@ -1,0 +1,7 @@
+namespace WelbeVel.Data.Images
+{
+    public interface IAtlasInfoFactory
+    {
+        IAtlasInfo GetAtlasInfo();
+    }
+}

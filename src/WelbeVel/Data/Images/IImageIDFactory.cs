@@ -1,0 +1,7 @@
+namespace WelbeVel.Data.Images
+{
+    public interface IImageIDFactory
+    {
+        ISpriteLocation GetSpriteLocation();
+    }
+}
