@@ -70,6 +70,7 @@ public class MissionItemRepository : Repository
 
         // An absent or unparsable IsBonus leaves false, so the mission is treated as regular.
         bool.TryParse(isBonus, out data.IsBonus);
+        bool.TryParse(isUnlocked, out data.IsUnlocked);
 
         if(data.IsBonus == true)
         {

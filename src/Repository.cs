@@ -27,6 +27,7 @@ public abstract class Repository
     public Repository(string categoryName)
     {
         _category = GetCategory(categoryName);
+        _categoryTokens = _category.ToDictionary(t => t[Name].ToString());
     }
 
     protected JToken GetTokenByName(string name)

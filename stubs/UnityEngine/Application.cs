@@ -14,10 +14,7 @@ namespace UnityEngine
     {
         public static int targetFrameRate { get; set; } = -1;
 
-        public static RuntimePlatform platform
-        {
-            get { return RuntimePlatform.LinuxPlayer; }
-        }
+        public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.LinuxPlayer;
 
         public static string persistentDataPath
         {
@@ -40,6 +37,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             targetFrameRate = -1;
+            platform = RuntimePlatform.LinuxPlayer;
             OpenedURL = null;
         }
     }

@@ -28,6 +28,7 @@ namespace WelbeVel.ItemEditor {
             JArray f_numbers = token["properties"]["numbers"] as JArray;
             Item.AddFieldProperty(f_numbers, "ID", true);
             Item.AddFieldProperty(f_numbers, "Stars", true);
+            Item.AddFieldProperty(f_numbers, "BarrierAfterMission", true);
 
             JArray f_bools = token["properties"]["booleans"] as JArray;
             // Barrier flags go in "booleans", a node that has no matching array on PropertiesData.

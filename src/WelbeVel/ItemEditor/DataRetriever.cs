@@ -278,7 +278,7 @@ namespace WelbeVel.ItemEditor
                 int index = 0;
                 foreach (var j in i["items"])
                 {
-                    if (i != null)
+                    if (j != null)
                     {
                         ac.Items[index] = new AssetData();
 
@@ -310,12 +310,14 @@ namespace WelbeVel.ItemEditor
             {
                 FieldCollection<T> s = new FieldCollection<T>();
                 s.Name = i["name"].ToString();
+                s.Items = new FieldData<T>[i["items"].Count()];
 
                 int index = 0;
 
                 foreach (var j in i["items"])
                 {
-                    s.Items[index].Name = j["name"].ToString();
+                    s.Items[index] = new FieldData<T>();
+                    s.Items[index].Name = (string)j["name"];
 
                     if (isString)
                         ((s as FieldCollection<string>).Items[index]).Value = j["value"].ToString();

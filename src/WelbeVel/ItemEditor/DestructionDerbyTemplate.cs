@@ -44,7 +44,7 @@ namespace WelbeVel.ItemEditor {
             Item.AddFieldProperty(f_numbers, "Damage", true);
             Item.AddFieldProperty(f_numbers, "Defense", true);
             Item.AddFieldProperty(f_numbers, "Speed", true);
-            Item.AddFieldProperty(f_numbers, "Price", true);
+            Item.AddFieldProperty(f_numbers, "HardPrice", true);
             Item.AddFieldProperty(f_numbers, "ReturnScrapValue", true);
             Item.AddFieldProperty(f_numbers, "ReinforceCost", true);
             Item.AddFieldProperty(f_numbers, "SortIndex", true);

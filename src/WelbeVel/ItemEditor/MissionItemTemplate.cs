@@ -12,7 +12,7 @@ namespace WelbeVel.ItemEditor {
         }
         
         /// <summary>
-        /// Seeds a mission with text, flags, a star threshold and two icon textures.
+        /// Seeds a mission with text, flags, three star thresholds and two icon textures.
         /// </summary>
         private JToken AddItem(string category, Dictionary<string, List<Item>> categoryItems, Query items){
             JToken token = Item.CreateTokenItem(category, items);
@@ -37,7 +37,9 @@ namespace WelbeVel.ItemEditor {
             Item.AddFieldProperty(f_bools, "IsUnlocked", true);
 
             JArray f_numbers = token["properties"]["numbers"] as JArray;
-            Item.AddFieldProperty(f_numbers, "StarsUnlocked", true);
+            Item.AddFieldProperty(f_numbers, "StarOneCondition", true);
+            Item.AddFieldProperty(f_numbers, "StarTwoCondition", true);
+            Item.AddFieldProperty(f_numbers, "StarThreeCondition", true);
 
             // MissionIcon and VehicleIcon are added as texture assets, not as field values.
             JArray f_textures = token["properties"]["textures"] as JArray;

@@ -13,8 +13,8 @@ namespace WelbeVel.ItemEditor
         }
 
         /// <summary>
-        /// Player data gets no default fields beyond the base token. The category key must already
-        /// exist in categoryItems.
+        /// Player data gets the two string collections that its repository reads. The category key
+        /// must already exist in categoryItems.
         /// </summary>
         private JToken AddItem(string category, Dictionary<string, List<Item>> categoryItems, Query items) {
             JToken token = Item.CreateTokenItem(category, items);
@@ -23,6 +23,10 @@ namespace WelbeVel.ItemEditor
             item.name = token["name"].ToString();
             item.guid = token["guid"].ToString();
             item.token = token;
+
+            JArray f_collections = token["properties"]["stringsCollection"] as JArray;
+            Item.AddCollection(f_collections, "VehicleNames");
+            Item.AddCollection(f_collections, "BonusSkinOrder");
          
             categoryItems[category].Add(item);
             return token;
