@@ -36,7 +36,8 @@ public class StateMachine<T> where T : struct, IConvertible {
 
     ~StateMachine()
     {
-        for (int i = 0; i < StartState.Length; i++)
+        // A constructor that refused its type leaves no handlers to clear.
+        for (int i = 0; StartState != null && i < StartState.Length; i++)
         {
             StartState[i] = null;
             UpdateState[i] = null;
