@@ -3,7 +3,7 @@
 /// </summary>
 public class ChangeControlTypeEvent : VehicleControlTypeEvent
 {
-    public ChangeControlTypeEvent(VehicleControlType controlType, string id) : base(controlType,id)
+    public ChangeControlTypeEvent(VehicleControlType controlType, string id = null) : base(controlType,id)
     {
     }
 }

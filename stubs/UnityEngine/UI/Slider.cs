@@ -31,13 +31,15 @@ namespace UnityEngine.UI
         public float value
         {
             get { return m_Value; }
-            set
-            {
-                float clamped = Mathf.Clamp(value, m_MinValue, m_MaxValue);
-                if (m_Value == clamped) return;
-                m_Value = clamped;
-                m_OnValueChanged.Invoke(clamped);
-            }
+            set { Set(value, true); }
+        }
+
+        protected virtual void Set(float input, bool sendCallback)
+        {
+            float clamped = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+            if (m_Value == clamped) return;
+            m_Value = clamped;
+            if (sendCallback) m_OnValueChanged.Invoke(clamped);
         }
 
         public SliderEvent onValueChanged
