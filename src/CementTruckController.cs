@@ -75,7 +75,7 @@ public class CementTruckController :  VehicleAnimationController
             // tubeSpeed is in degrees per second; at 5, a full 0-to-90 swing takes 18 s.
             cementTube.localEulerAngles = Vector3.MoveTowards(cementTube.localEulerAngles, new Vector3(tubeAngle.x, 90, tubeAngle.z), tubeSpeed * Time.deltaTime);
         }
-        else if(tubeAngle.y != 0)
+        else if(!tubeOut && tubeAngle.y != 0)
         {
             cementTube.localEulerAngles = Vector3.MoveTowards(cementTube.localEulerAngles, new Vector3(tubeAngle.x, 0, tubeAngle.z), tubeSpeed * Time.deltaTime);
         }

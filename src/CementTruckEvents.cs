@@ -16,8 +16,9 @@ public class CementTruckEvents : VehicleControllerEvents
 
 	}
 
-	void OnDisable()
+	protected override void OnDisable()
 	{
+		base.OnDisable ();
 		RemoveListener<CementCompleteEvent> (OnCementCompleteEvent);
 	}
 

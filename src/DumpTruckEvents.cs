@@ -26,8 +26,9 @@ public class DumpTruckEvents : VehicleControllerEvents
 
 	}
 
-	void OnDisable()
+	protected override void OnDisable()
 	{
+		base.OnDisable ();
 		RemoveListener<DumpingCompleteEvent> (OnDumpingCompleteEvent);
 		RemoveListener<DumpingProgressEvent> (OnDumpingProgressEvent);
 	}

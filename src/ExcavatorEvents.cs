@@ -7,11 +7,11 @@ public class ExcavatorEvents : VehicleControllerEvents
 {
     public void BucketIsOpen()
     {
-        RaiseEvent(new ForkLiftAtBeginEvent());
+        RaiseEvent(new BucketIsOpenEvent());
     }
     
     public void BucketIsClosed()
     {
-        RaiseEvent(new ForkLiftAtEndEvent());
+        RaiseEvent(new BucketIsClosedEvent());
     }
 }

@@ -15,6 +15,7 @@ public class VehicleAnimationController : VehicleCommonControls
 
 	protected int _lastAxis = 0;
 	protected float _timeLine = 0;
+	protected int _timeLineFrame = -1;
 	protected int _controllType = 0;
 	[SerializeField]
 	protected VehicleAnimations _vehicleAnimations;
@@ -99,7 +100,12 @@ public class VehicleAnimationController : VehicleCommonControls
 			_lastAxis = (int)Mathf.Sign(axis);
 		}
 
-        _timeLine = Mathf.Clamp(_timeLine + Mathf.Abs(axis) * Time.deltaTime,0, maxTime);
+        // Advanced once per frame, however many parts read it.
+        if (_timeLineFrame != Time.frameCount)
+        {
+            _timeLineFrame = Time.frameCount;
+            _timeLine = Mathf.Clamp(_timeLine + Mathf.Abs(axis) * Time.deltaTime,0, maxTime);
+        }
 
         // Output stays zero until the axis has been held longer than ArcadeTime. With ArcadeTime
         // 0.5, nothing moves for the first half second.

@@ -33,7 +33,7 @@ public class VehicleControllerEvents : EventController {
         this.AddListener<ReleaseControlsEvent>(OnReleaseControls);
     }
 
-    void OnDisable()
+    protected virtual void OnDisable()
     {
         this.RemoveListener<ChangeControlTypeEvent>(OnChangeControlTypeEvent);
         this.RemoveListener<ToggleControlTypeEvent>(OnToggleControlTypeEvent);

@@ -29,19 +29,21 @@ namespace UnityEngine
             {
                 var m = Matrix4x4.Rotate(this);
                 float sinX = Mathf.Clamp(-m.m12, -1f, 1f);
-                float ex = (float)Math.Asin(sinX);
-                float ey, ez;
+                // Angles are worked out in double, so a whole angle set comes back whole.
+                double ex = Math.Asin(sinX);
+                double ey, ez;
                 if (Mathf.Abs(sinX) < 0.9999f)
                 {
-                    ey = Mathf.Atan2(m.m02, m.m22);
-                    ez = Mathf.Atan2(m.m10, m.m11);
+                    ey = Math.Atan2(m.m02, m.m22);
+                    ez = Math.Atan2(m.m10, m.m11);
                 }
                 else
                 {
-                    ey = Mathf.Atan2(-m.m20, m.m00);
-                    ez = 0f;
+                    ey = Math.Atan2(-m.m20, m.m00);
+                    ez = 0.0;
                 }
-                return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
+                const double toDegrees = 180.0 / Math.PI;
+                return new Vector3(Wrap((float)(ex * toDegrees)), Wrap((float)(ey * toDegrees)), Wrap((float)(ez * toDegrees)));
             }
             set { this = Euler(value); }
         }

@@ -1,12 +1,14 @@
 using System.Reflection;
 using Stubs;
+using UnityStandardAssets.CrossPlatformInput;
 using WelbeVel.Events.Impl;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Base of the tests: each starts from a clean engine stand-in and a new event bus.
+/// Base of the tests: each starts from a clean engine stand-in, a new event bus and no virtual
+/// input held.
 /// </summary>
 public abstract class GameTest
 {
@@ -14,5 +16,10 @@ public abstract class GameTest
     {
         Host.Reset();
         typeof(EventSystem).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        foreach (var field in typeof(CrossPlatformInputManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+        {
+            ((System.Collections.IDictionary)field.GetValue(null)).Clear();
+        }
+        typeof(VehicleControllerEvents).GetField("OnToggleArcadeControls", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 }

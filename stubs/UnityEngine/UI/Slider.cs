@@ -1,6 +1,8 @@
-// Stand-in for UnityEngine.UI.Slider: a value kept within its range that reports changes.
+// Stand-in for UnityEngine.UI.Slider: a value kept within its range that reports changes; a
+// released pointer does nothing more.
 using System;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
@@ -40,6 +42,10 @@ namespace UnityEngine.UI
             if (m_Value == clamped) return;
             m_Value = clamped;
             if (sendCallback) m_OnValueChanged.Invoke(clamped);
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
         }
 
         public SliderEvent onValueChanged
