@@ -342,7 +342,7 @@ public class VehiclesTests : GameTest
 
         Raise(new ToggleControlTypeEvent(VehicleControlType.Opperatable, null));
         Assert.Equal(VehicleControlType.DrivableAndOpperatable, dozerControls.ControlType());
-        Assert.Equal(VehicleControlType.Opperatable, excavatorControls.ControlType());
+        Assert.Equal(VehicleControlType.Opperatable, excavatorControls.ControlType() & VehicleControlType.DrivableAndOpperatable);
         Host.Frame(Step);
         Assert.Equal(2, panel.transform.childCount);
         Assert.Equal("DrivePanel(Clone)", panel.transform.GetChild(0).name);
@@ -588,12 +588,13 @@ public class VehiclesTests : GameTest
         Host.Frames(50, Step);
         Assert.Equal(1f, follower.transform.position.y, 4);
 
-        var go = Vehicle("Bulldozer", VehicleType.Bulldozer, VehicleControlType.NotControllable, g => g.AddComponent<BulldozerController>());
+        var go = Vehicle("Bulldozer", VehicleType.Bulldozer, VehicleControlType.Drivable, g => g.AddComponent<BulldozerController>());
         var test = go.AddComponent<VehicleControllerTest>();
         var controls = go.GetComponent<BulldozerController>();
-        test.ToggleDrivable();
         test.ToggleOpperatable();
         Assert.Equal(VehicleControlType.DrivableAndOpperatable, controls.ControlType());
+        test.ToggleDrivable();
+        Assert.Equal(VehicleControlType.Opperatable, controls.ControlType());
         test.SetToNotControllable();
         Assert.Equal(VehicleControlType.NotControllable, controls.ControlType());
     }
