@@ -240,6 +240,7 @@ public class VehiclesTests : GameTest
     [Fact]
     public void ArcadeControls_ChoiceIsSavedAndTheSliderDrivesThePartsInTurn()
     {
+        PlayerPrefs.SetInt("Arcade", 1);
         var panels = new GameObject("Panels");
         panels.SetActive(false);
         var use = panels.AddComponent<UseArcadeControls>();
@@ -247,11 +248,13 @@ public class VehiclesTests : GameTest
         use.AdvancedControls = new GameObject("Advanced");
         panels.SetActive(true);
         var setter = new GameObject("Toggle").AddComponent<SetArcadeControls>();
-
-        setter.UseArcadeControls(false);
-        Assert.Equal(1, PlayerPrefs.GetInt("Arcade"));
+        setter.toggle = setter.gameObject.AddComponent<Toggle>();
+        setter.toggle.isOn = true;
+        Host.Frame();
+        Assert.False(setter.toggle.isOn);
         Assert.True(use.AdvancedControls.activeSelf);
         Assert.False(use.ArcadeControls.activeSelf);
+
         setter.UseArcadeControls(true);
         Assert.Equal(0, PlayerPrefs.GetInt("Arcade"));
         Assert.True(use.ArcadeControls.activeSelf);
