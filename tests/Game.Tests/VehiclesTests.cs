@@ -137,6 +137,7 @@ public class VehiclesTests : GameTest
         Host.Frame(Step);
         Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Arm1"));
         Assert.Equal(0.2f, animator.GetCurrentAnimatorStateInfo(0).normalizedTime, 4);
+        Assert.Equal(1f, animator.GetLayerWeight(3));
 
         CrossPlatformInputManager.SetButtonDown("Loader");
         Host.Frames(5, Step);
@@ -455,6 +456,11 @@ public class VehiclesTests : GameTest
         var cement = Vehicle("CementTruck", VehicleType.CementTruck, VehicleControlType.Drivable, g => g.AddComponent<CementTruckEvents>());
         var fork = Vehicle("Forklift", VehicleType.Forklift, VehicleControlType.Drivable, g => g.AddComponent<ForkLiftEvents>());
         var excavator = Vehicle("Excavator", VehicleType.Excavator, VehicleControlType.Drivable, g => g.AddComponent<ExcavatorEvents>());
+        var ui = new GameObject("DumpUI");
+        ui.SetActive(false);
+        Host.Set(ui.AddComponent<UIControlsEvents>(), "_isListen", true);
+        ui.SetActive(true);
+        ui.GetComponent<UIControlsEvents>().DumpingComplete.AddListener(() => heard.Add("ui complete"));
 
         dump.GetComponent<DumpTruckEvents>().DumpingStart();
         Raise(new DumpingProgressEvent(0.25f));
@@ -466,7 +472,7 @@ public class VehiclesTests : GameTest
         fork.GetComponent<ForkLiftEvents>().ForkIsAtEnd();
         excavator.GetComponent<ExcavatorEvents>().BucketIsOpen();
         excavator.GetComponent<ExcavatorEvents>().BucketIsClosed();
-        Assert.Equal(new[] { "dump start", "dump complete", "dump end", "cement start", "cement end",
+        Assert.Equal(new[] { "dump start", "dump complete", "ui complete", "dump end", "cement start", "cement end",
             "ForkLift 0", "ForkLift 1", "Excavator 0", "Excavator 1" }, heard);
         Assert.Equal(new[] { 0.25f }, progress);
 
@@ -474,7 +480,7 @@ public class VehiclesTests : GameTest
         Raise(new ChangeControlTypeEvent(VehicleControlType.Opperatable, "DumpTruck"));
         Raise(new DumpingCompleteEvent());
         Assert.Equal(VehicleControlType.Drivable, dump.GetComponent<BulldozerController>().ControlType());
-        Assert.Equal(9, heard.Count);
+        Assert.Equal(11, heard.Count);
     }
 
     private static ForkLiftAnimations Forklift(out List<string> reached)
