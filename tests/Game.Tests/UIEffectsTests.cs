@@ -42,6 +42,41 @@ public class UIEffectsTests : GameTest
     }
 
     [Fact]
+    public void ArrowTutorial_FinishesAfterTheSliderIsHeldOffCentreThenShowsTheNextArrow()
+    {
+        new GameObject("Tutorial").AddComponent<ShowTutorial>();
+        var slider = new GameObject("Slider").AddComponent<ArcadeSlider>();
+        var next = new GameObject("Next");
+        next.SetActive(false);
+        var arrow = new GameObject("Arrow").AddComponent<ArrowTutorial>();
+        arrow.ArcadeSlider = slider;
+        arrow.MaxTime = 1f;
+        arrow.NextArrow = new[] { next };
+        var finished = new List<bool>();
+        arrow.FinishedEvent.AddListener(finished.Add);
+
+        Host.Frames(20, 0.1f);
+        Assert.Empty(finished);
+
+        slider.value = 0.9f;
+        Host.Frames(11, 0.1f);
+        Assert.Equal(new[] { true }, finished);
+        Assert.True(next.activeSelf);
+        Assert.False(arrow.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ArrowTutorial_StaysHiddenWithoutShowTutorial()
+    {
+        var arrow = new GameObject("Arrow").AddComponent<ArrowTutorial>();
+        arrow.ArcadeSlider = new GameObject("Slider").AddComponent<ArcadeSlider>();
+
+        Host.Frame();
+
+        Assert.False(arrow.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void ImageBling_PulsesBetweenItsColours()
     {
         var bling = new GameObject("Bling").AddComponent<ImageBling>();
