@@ -191,6 +191,7 @@ public class SaveTests : GameTest
         Assert.Equal(new[] { copy }, results);
         Assert.Equal("{\"a\":1}", File.ReadAllText(copy));
         File.Delete(copy);
+        File.Delete(Path.Combine(Application.streamingAssetsPath, "web.json"));
     }
 
     [Fact]
