@@ -36,8 +36,7 @@ public class StateMachine<T> where T : struct, IConvertible {
 
     ~StateMachine()
     {
-        // A constructor that refused its type leaves no handlers to clear.
-        for (int i = 0; StartState != null && i < StartState.Length; i++)
+        for (int i = 0; i < StartState.Length; i++)
         {
             StartState[i] = null;
             UpdateState[i] = null;
