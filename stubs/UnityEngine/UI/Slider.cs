@@ -1,6 +1,8 @@
-// Stand-in for UnityEngine.UI.Slider: a value kept within its range that reports changes.
+// Stand-in for UnityEngine.UI.Slider: a value kept within its range that reports changes; a
+// released pointer does nothing more.
 using System;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
@@ -31,13 +33,19 @@ namespace UnityEngine.UI
         public float value
         {
             get { return m_Value; }
-            set
-            {
-                float clamped = Mathf.Clamp(value, m_MinValue, m_MaxValue);
-                if (m_Value == clamped) return;
-                m_Value = clamped;
-                m_OnValueChanged.Invoke(clamped);
-            }
+            set { Set(value, true); }
+        }
+
+        protected virtual void Set(float input, bool sendCallback)
+        {
+            float clamped = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+            if (m_Value == clamped) return;
+            m_Value = clamped;
+            if (sendCallback) m_OnValueChanged.Invoke(clamped);
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
         }
 
         public SliderEvent onValueChanged
