@@ -176,22 +176,4 @@ public class ObjectivesWorldTests : WorldTest
         Host.Frames(20);
         Assert.Equal(new Vector3(30, 0.5f, 50), line.linePoints[0].position);
     }
-
-    [Fact]
-    public void TestTerrainDeforamtion_SlidersMoveTheObjectAcrossTheGround()
-    {
-        var go = new GameObject("Brush");
-        go.transform.localPosition = new Vector3(0, 3, 0);
-        var vert = go.AddComponent<Slider>();
-        var horiz = new GameObject("Horizontal").AddComponent<Slider>();
-        vert.maxValue = horiz.maxValue = 100;
-        var test = go.AddComponent<TestTerrainDeforamtion>();
-        test.vertSlider = vert;
-        test.horizSlider = horiz;
-
-        horiz.value = 20;
-        vert.value = 70;
-        Host.Frame();
-        Assert.Equal(new Vector3(20, 3, 70), go.transform.localPosition);
-    }
 }

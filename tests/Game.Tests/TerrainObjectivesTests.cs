@@ -1,0 +1,97 @@
+using System.Linq;
+using Stubs;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Terrain editing and the objectives built on it: digging and loading into a dump target, and
+/// bulldozing inside a flatten target.
+/// </summary>
+public class TerrainObjectivesTests : WorldTest
+{
+    private readonly TerrainData data = new TerrainData { heightmapResolution = 33, size = new Vector3(32, 10, 32) };
+    private readonly float[,] start;
+
+    public TerrainObjectivesTests()
+    {
+        start = new float[33, 33];
+        for (int y = 0; y < 33; y++)
+        {
+            for (int x = 0; x < 33; x++) start[y, x] = 0.5f;
+        }
+        data.SetHeights(0, 0, start);
+        var terrain = new GameObject("Terrain").AddComponent<Terrain>();
+        terrain.tag = "TerrainObjective";
+        terrain.terrainData = data;
+    }
+
+    /// <summary>A brush of 3 x 3 full-weight cells at (10, 6, 20), over height-map cell (10, 20).</summary>
+    private static T Brush<T>(GameObject go) where T : TerrainModifier
+    {
+        go.transform.position = new Vector3(10, 6, 20);
+        var alpha = go.AddComponent<BakedAlphaArray>();
+        alpha.texRes = 3;
+        alpha.alphaShapeFlat = Enumerable.Repeat(1f, 9).ToArray();
+        go.AddComponent<BoxCollider>();
+        return go.AddComponent<T>();
+    }
+
+    private float Height(int x, int y)
+    {
+        return data.GetHeights(x, y, 1, 1)[0, 0];
+    }
+
+    [Fact]
+    public void TerrainModifier_LowersTheHeightsUnderTheSlidersBrushAndGivesThemBack()
+    {
+        var go = new GameObject("Brush");
+        var modifier = Brush<TerrainModifier>(go);
+        var vertical = new GameObject("Vertical").AddComponent<Slider>();
+        var horizontal = new GameObject("Horizontal").AddComponent<Slider>();
+        vertical.maxValue = horizontal.maxValue = 32;
+        vertical.value = 20;
+        horizontal.value = 10;
+        var sliders = go.AddComponent<TestTerrainDeforamtion>();
+        sliders.vertSlider = vertical;
+        sliders.horizSlider = horizontal;
+        Host.Frames(30);
+        Assert.Equal(start, data.GetHeights(0, 0, 33, 33));
+
+        modifier.SetEnabledState(true);
+        Host.Frames(60);
+        Assert.Equal(0.3f, Height(10, 20), 2);
+        Assert.Equal(0.3f, Height(9, 19), 2);
+        Assert.Equal(0.5f, Height(12, 20));
+
+        horizontal.value = 20;
+        Host.Frames(30);
+        Assert.Equal(new Vector3(20, 6, 20), go.transform.localPosition);
+        Assert.Equal(0.4f, Height(20, 20), 2);
+        Assert.Equal(0.3f, Height(10, 20), 2);
+
+        Object.Destroy(go);
+        Host.Frame();
+        Assert.Equal(start, data.GetHeights(0, 0, 33, 33));
+    }
+
+    [Fact]
+    public void ExcavatorTerrainModifier_PoursTheSandBackOntoTheGroundOutsideATruck()
+    {
+        var arm = new GameObject("Arm").transform;
+        arm.position = new Vector3(10, 6, 20);
+        arm.localEulerAngles = new Vector3(30, 0, 0);
+        var bucketObject = new GameObject("Bucket");
+        bucketObject.transform.SetParent(arm);
+        var bucket = Brush<ExcavatorTerrainModifier>(bucketObject);
+        bucket.terrainSubtractFactor = 0.1f;
+        bucket.maxSand = 0.9f;
+        bucket.SetEnabledState(true);
+        Host.Frames(120);
+        Assert.Equal(0.4f, Height(10, 20), 2);
+
+        arm.localEulerAngles = new Vector3(300, 0, 0);
+        Host.Frames(120);
+        Assert.Equal(0.5f, Height(10, 20), 2);
+    }
+}
