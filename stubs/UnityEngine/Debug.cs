@@ -25,7 +25,7 @@ namespace UnityEngine
             Console.Error.WriteLine(exception);
         }
 
-        public static void DrawLine(Vector3 start, Vector3 end, Color color)
+        public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color))
         {
         }
 

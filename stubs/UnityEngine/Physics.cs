@@ -48,6 +48,7 @@ namespace UnityEngine
                 Vector3 max = b.max + extents;
                 float near = 0f;
                 float far = maxDistance;
+                Vector3 normal = -dir;
                 bool inside = true;
                 bool miss = false;
                 for (int axis = 0; axis < 3 && !miss; axis++)
@@ -60,12 +61,18 @@ namespace UnityEngine
                     }
                     float t1 = (min[axis] - origin[axis]) / dir[axis];
                     float t2 = (max[axis] - origin[axis]) / dir[axis];
-                    near = Mathf.Max(near, Mathf.Min(t1, t2));
+                    if (Mathf.Min(t1, t2) > near)
+                    {
+                        // The face the ray enters through: its normal points back against the ray.
+                        near = Mathf.Min(t1, t2);
+                        normal = Vector3.zero;
+                        normal[axis] = dir[axis] > 0f ? -1f : 1f;
+                    }
                     far = Mathf.Min(far, Mathf.Max(t1, t2));
                     miss = near > far;
                 }
                 if (miss || inside || (found && near >= hitInfo.distance)) continue;
-                hitInfo = new RaycastHit { collider = collider, distance = near, point = origin + dir * near };
+                hitInfo = new RaycastHit { collider = collider, distance = near, point = origin + dir * near, normal = normal };
                 found = true;
             }
             return found;
