@@ -1,6 +1,4 @@
 using UnityEngine;
-using WelbeVel.Melee;
-using WelbeVel.Stores.Impl.GameState.Modules;
 
 
 /// <summary>

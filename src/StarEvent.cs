@@ -15,13 +15,3 @@ public class StarEvent : BaseEvent
     }
 
 }
-
-public class ActivateStarEvent : StarEvent
-{
-    public ActivateStarEvent(int index) : base(index) { }
-}
-
-public class DeactivateStarEvent : StarEvent
-{
-    public DeactivateStarEvent(int index) : base(index) { }
-}

@@ -59,9 +59,8 @@ public class TimerEvents : EventController
     {
         if (OnTick != null)
         {
-            // TimeSpan.Seconds is the seconds component (0–59), not the total. For example, 1 min
-            // 5 s sends 5.
-            OnTick.Invoke((float)e.Time.Seconds);
+            // The total elapsed seconds: 1 min 5 s sends 65.
+            OnTick.Invoke((float)e.Time.TotalSeconds);
         }
     }
 

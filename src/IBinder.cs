@@ -1,0 +1,8 @@
+/// <summary>
+/// Binds the outcome of gates to a reward.
+/// </summary>
+public interface IBinder
+{
+    void Apply();
+    bool Validate();
+}

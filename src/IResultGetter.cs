@@ -1,0 +1,6 @@
+/// <summary>
+/// Gives a bonus objective its result.
+/// </summary>
+public interface IResultGetter
+{
+}
