@@ -42,6 +42,7 @@ public class MissionDataCollector : MonoBehaviour
         if(md != null)
         {
             mc.Title = md.MissionName;
+            mc.VehicleIcon = md.VehicleIcon;
         }
         he.ShowMissionCompleteScreen(mc);
     }

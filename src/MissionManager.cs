@@ -54,8 +54,8 @@ public class MissionManager : MonoBehaviour {
         //Assume no objectives are on until game starts
         currentObjective = int.MaxValue;
         foreach (MissionObjective mo in missionObjectives) {
-            // Throws when an order repeats the lowest order seen so far, for example 2 then 2.
-            if (mo.objectiveOrder == currentObjective) {
+            // Throws when two listed objectives share an order, for example 2, 3 and 3.
+            if (missionObjectives.FindAll(other => other.objectiveOrder == mo.objectiveOrder).Count > 1) {
                 throw new System.Exception("One or more mission objectives have the same objective order!");
             }
 
@@ -126,6 +126,9 @@ public class MissionManager : MonoBehaviour {
     }
 
     public void OnObjectiveComplete() {
+        // After the last order the mission is over: a later Complete, such as the global
+        // objectives completing with the mission, does not end it again.
+        if (currentObjective == int.MaxValue) return;
         int prevObjective = currentObjective;
         currentObjective = int.MaxValue;
         foreach (MissionObjective mo in missionObjectives) {

@@ -9,8 +9,8 @@ public class TimeLimitModifier : MissionModifier {
     private float remainingTime;
 
     public override bool Validate() {
-        // Exactly zero remaining time still validates.
-        return remainingTime >= 0f;
+        // Fails with the countdown, at zero remaining time.
+        return remainingTime > 0f;
     }
 
     private void Start() {
