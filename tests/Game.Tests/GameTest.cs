@@ -7,8 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Base of the tests: each starts from a clean engine stand-in, a new event bus and no virtual
-/// input held.
+/// Base of the tests: each starts from a clean engine stand-in, a new event bus, no virtual input
+/// held, no item database read and no progress save loaded.
 /// </summary>
 public abstract class GameTest
 {
@@ -21,5 +21,14 @@ public abstract class GameTest
             ((System.Collections.IDictionary)field.GetValue(null)).Clear();
         }
         typeof(VehicleControllerEvents).GetField("OnToggleArcadeControls", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        WelbeVel.ItemEditor.ResourceDatabase.Unload();
+        ForgetProgress();
+    }
+
+    /// <summary>Forgets the progress held in memory, as a restart of the game would.</summary>
+    protected static void ForgetProgress()
+    {
+        typeof(SaveSystem).GetField("_saveFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(SaveSystem).GetField("_isInstantiated", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
     }
 }

@@ -9,11 +9,6 @@ using Xunit;
 
 public class ItemDataTests : GameTest
 {
-    public ItemDataTests()
-    {
-        ResourceDatabase.Unload();
-    }
-
     private class NamedBarriers : Repository
     {
         public NamedBarriers() : base(BarrierItemRepository.Category) { }

@@ -16,19 +16,6 @@ using Xunit;
 
 public class SaveTests : GameTest
 {
-    public SaveTests()
-    {
-        ResourceDatabase.Unload();
-        NewProcess();
-    }
-
-    /// <summary>Forgets the progress held in memory, as a restart of the game would.</summary>
-    private static void NewProcess()
-    {
-        typeof(SaveSystem).GetField("_saveFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        typeof(SaveSystem).GetField("_isInstantiated", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-    }
-
     [Fact]
     public void SaveSystem_ProgressSavedComesBackAfterANewLoad()
     {
@@ -42,7 +29,7 @@ public class SaveTests : GameTest
         SaveSystem.UnlockSkinPackByIndex(2);
         SaveSystem.UnlockBarrierByID(1);
 
-        NewProcess();
+        ForgetProgress();
         SaveSystem.Init();
 
         var parking = SaveSystem.GetMissionByID("Parking");
