@@ -144,6 +144,8 @@ public class MissionTests : GameTest
         var shown = new List<MissionComplete>();
         manager.GetComponent<HudEvents>().OnShowMissionCompleteScreen = new HudEvents.MissionCompleteScreenEvent();
         manager.GetComponent<HudEvents>().OnShowMissionCompleteScreen.AddListener(shown.Add);
+        SaveSystem.Init();
+        manager.GetComponent<HudEvents>().OnShowMissionCompleteScreen.AddListener(new GameObject("MissionSave").AddComponent<MissionSave>().OnMissionComplete);
         var second = NewObjective<TestObjective>("Second", 5);
         var first = NewObjective<TestObjective>("First", 2);
         var limit = NewObjective<GlobalTimeLimit>("Limit", 0, true);
@@ -172,6 +174,8 @@ public class MissionTests : GameTest
         Assert.Equal(mission.MissionName, result.Title);
         Assert.Equal(mission.FirstObjectiveDescription, result.Objective1Description);
         Assert.True(result.ShowObjective1Star && result.ShowObjective2Star && result.ShowObjective3Star);
+        Assert.True(SaveSystem.GetMissionByIndex(1).IsUnlocked);
+        Assert.Equal(3, SaveSystem.GetTotalStars());
     }
 
     [Fact]
@@ -493,7 +497,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void BonusObjective_TakesEachStarOnceAtItsThreshold()
+    public void BonusObjective_TakesTheStarsWhoseThresholdsTheTimeReached()
     {
         var manager = NewManager(0f);
         var stars = manager.GetComponent<StarManager>();
