@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// Base of the tests: each starts from a clean engine stand-in, a new event bus, no virtual input
-/// held, no item database read and no progress save loaded.
+/// held, no item database read, no progress save loaded and no mission chosen.
 /// </summary>
 public abstract class GameTest
 {
@@ -23,6 +23,8 @@ public abstract class GameTest
         typeof(VehicleControllerEvents).GetField("OnToggleArcadeControls", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         WelbeVel.ItemEditor.ResourceDatabase.Unload();
         ForgetProgress();
+        typeof(MissionInfoHandler).GetField("_currentMissionData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(MissionInfoHandler).GetField("_currentMissionDataIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
     }
 
     /// <summary>Forgets the progress held in memory, as a restart of the game would.</summary>

@@ -186,9 +186,9 @@ public class MenuTests : GameTest
     [Fact]
     public void SceneController_LoadsTheMenuAndGameScenesOfItsLoadInfos()
     {
-        Host.BuildScenes.AddRange(new[] { "Init", "Menu", "UISetup" });
+        Host.BuildScenes.AddRange(new[] { "Init", "Menu", "UISetup", "Parking", "Dumping" });
         var loaded = new List<string>();
-        SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.name);
+        SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.name + " " + mode);
         var controller = new GameObject("Scenes").AddComponent<SceneController>();
         controller.OnStartLoading = new UnityEvent();
         int started = 0;
@@ -198,8 +198,10 @@ public class MenuTests : GameTest
         Assert.Equal(1, started);
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
 
+        MissionInfoHandler.SetCurrentMission("Dumping");
         new GameObject("Scenes").AddComponent<SceneController>().LoadCurrentMission();
-        Assert.Equal(new[] { "Menu", "UISetup" }, loaded);
+        Assert.Equal(new[] { "Menu Single", "UISetup Single", "Dumping Additive" }, loaded);
+        Assert.Equal("UISetup", SceneManager.GetActiveScene().name);
     }
 
     [Fact]

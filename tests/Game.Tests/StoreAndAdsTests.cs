@@ -294,4 +294,19 @@ public class StoreAndAdsTests : GameTest
         Assert.Equal(1, Social.AchievementsUIRequests);
         Assert.Null(Application.OpenedURL);
     }
+
+    public class RateMeProbe : RateMeControllerAutomaticLevelCheck
+    {
+        public string Mission { get { return currentMission; } }
+    }
+
+    [Fact]
+    public void RateMeControllerAutomaticLevelCheck_PassesTheCurrentMissionOn()
+    {
+        MissionInfoHandler.SetCurrentMission("Dumping");
+
+        var rateMe = new GameObject("RateMe").AddComponent<RateMeProbe>();
+
+        Assert.Equal("Dumping", rateMe.Mission);
+    }
 }
