@@ -2,7 +2,7 @@
 // As in Unity, reading material gives the renderer its own copy of the shared one the first time.
 namespace UnityEngine
 {
-    public class MeshRenderer : Component
+    public class MeshRenderer : Renderer
     {
         private Material instance;
 
