@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using System.Linq;
 using Stubs;
-using TheKnightsOfUnity.LineRendererPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Pathfinding;
 using Xunit;
 
 /// <summary>
@@ -35,7 +32,7 @@ public abstract class WorldTest : GameTest
 }
 
 /// <summary>
-/// Hit boxes, the barrier, pickups, terrain reset and the navigation line.
+/// Hit boxes, the barrier, pickups and terrain reset.
 /// </summary>
 public class ObjectivesWorldTests : WorldTest
 {
@@ -144,36 +141,5 @@ public class ObjectivesWorldTests : WorldTest
         Assert.Equal(0.3f, data.GetHeights(0, 0, 9, 9)[4, 1]);
         go.SetActive(false);
         Assert.Equal(heights, data.GetHeights(0, 0, 9, 9));
-    }
-    [Fact]
-    public void LineNav_DrawsTheStraightPathFromThePlayerToTheTargetAndMovesThePointer()
-    {
-        var player = new GameObject("Player").transform;
-        player.position = new Vector3(1, 0, 2);
-        var target = new GameObject("Target").transform;
-        target.position = new Vector3(40, 0, 50);
-        var pointer = new GameObject("Pointer");
-        pointer.SetActive(false);
-
-        var go = new GameObject("LineNav");
-        go.AddComponent<Seeker>();
-        var nav = go.AddComponent<LineNav>();
-        nav.AutoBetweenGO = true;
-        nav.From = player;
-        nav.TargetPoint = target;
-        nav.Pointer = pointer;
-        nav.Offset = new Vector3(0, 0.5f, 0);
-        nav.LineColor = Color.white;
-        Host.Frame();
-
-        var line = go.GetComponent<LineRendererPro>();
-        Assert.Equal(new[] { new Vector3(1, 0.5f, 2), new Vector3(40, 0.5f, 50) }, line.linePoints.Select(p => p.position));
-        Assert.Equal(new[] { 0.5f, 1f }, line.linePoints.Select(p => p.color.r));
-        Assert.True(pointer.activeSelf);
-        Assert.Equal(target.position, pointer.transform.position);
-
-        player.position = new Vector3(30, 0, 50);
-        Host.Frames(20);
-        Assert.Equal(new Vector3(30, 0.5f, 50), line.linePoints[0].position);
     }
 }

@@ -75,6 +75,75 @@ public class TerrainObjectivesTests : WorldTest
         Assert.Equal(start, data.GetHeights(0, 0, 33, 33));
     }
 
+    [Theory]
+    [InlineData(false, 300f)]
+    [InlineData(true, 70f)]
+    public void DumpTarget_FilledByTheDiggingBucketCompletesTheObjective(bool loader, float openAngle)
+    {
+        var machine = new GameObject("Machine");
+        var arm = new GameObject("Arm").transform;
+        arm.SetParent(machine.transform);
+        arm.position = new Vector3(10, 6, 20);
+        arm.localEulerAngles = new Vector3(30, 0, 0);
+        var bucketObject = new GameObject("Bucket");
+        bucketObject.tag = "SandDump";
+        bucketObject.transform.SetParent(arm);
+        var bucket = Brush<ExcavatorTerrainModifier>(bucketObject);
+        bucket.myBucketType = loader ? ExcavatorTerrainModifier.BucketType.Loader : ExcavatorTerrainModifier.BucketType.Excavator;
+        bucket.terrainSubtractFactor = 0.1f;
+        bucket.maxSand = 1.8f;
+        System.Action<float> input;
+        if (loader)
+        {
+            var controller = machine.AddComponent<LoaderController>();
+            controller.enabled = false;
+            input = value => controller.bucketInput = value;
+        }
+        else
+        {
+            var controller = machine.AddComponent<ExcavatorController>();
+            controller.enabled = false;
+            input = value => controller.bucketInput = value;
+        }
+        machine.AddComponent<AntiBucketCheat>();
+
+        var truck = new GameObject("TruckBed");
+        truck.tag = "SandDump";
+        var target = truck.AddComponent<DumpTarget>();
+        target.TargetSandAmount = 1.5f;
+        target.SandMesh = new GameObject("Sand").transform;
+        target.markerMesh = truck.AddComponent<MeshRenderer>();
+        MissionObjective objective;
+        if (loader)
+        {
+            var loaderObjective = new GameObject("Objective").AddComponent<LoaderObjective>();
+            target.OnDumpTargetReached.AddListener(loaderObjective.Complete);
+            objective = loaderObjective;
+        }
+        else
+        {
+            var excavatorObjective = new GameObject("Objective").AddComponent<ExcavatorObjective>();
+            target.OnDumpTargetReached.AddListener(excavatorObjective.Complete);
+            objective = excavatorObjective;
+        }
+        Host.Frame();
+        objective.SetObjectiveState(MissionObjectiveState.Active);
+
+        Host.Frames(30);
+        Assert.Equal(0.5f, Height(10, 20));
+        input(0.5f);
+        Host.Frames(150);
+        Assert.Equal(0.3f, Height(10, 20), 2);
+
+        truck.SendMessage("OnTriggerEnter", bucketObject.GetComponent<Collider>());
+        arm.localEulerAngles = new Vector3(openAngle, 0, 0);
+        Host.Frames(30);
+        Assert.Equal(1f, target.SandMesh.localScale.y);
+        Assert.Equal(Color.green, target.markerMesh.material.GetColor("_Color"));
+        Assert.Equal(MissionObjectiveState.Complete, objective.ObjectiveState);
+        Assert.Equal(0.3f, Height(10, 20), 2);
+    }
+
     [Fact]
     public void ExcavatorTerrainModifier_PoursTheSandBackOntoTheGroundOutsideATruck()
     {
@@ -93,5 +162,37 @@ public class TerrainObjectivesTests : WorldTest
         arm.localEulerAngles = new Vector3(300, 0, 0);
         Host.Frames(120);
         Assert.Equal(0.5f, Height(10, 20), 2);
+    }
+
+    [Fact]
+    public void BulldozerObjective_CompletesOnceTheBladeHasMovedEnoughGroundInsideTheZone()
+    {
+        var blade = new GameObject("Blade");
+        blade.tag = "Flatten";
+        var modifier = Brush<BulldozerTerrainModifier>(blade);
+        Host.Set(modifier, "_isEnabled", true);
+        var zone = new GameObject("Zone");
+        zone.tag = "Flatten";
+        var target = zone.AddComponent<FlattenTarget>();
+        target.TargetSandAmount = 0.5f;
+        var objective = new GameObject("Objective").AddComponent<BulldozerObjective>();
+        target.OnDumpTargetReached.AddListener(objective.Complete);
+        int reached = 0;
+        target.OnDumpTargetReached.AddListener(() => reached++);
+        Host.Frame();
+        objective.SetObjectiveState(MissionObjectiveState.Active);
+
+        zone.SendMessage("OnTriggerEnter", blade.GetComponent<Collider>());
+        Host.Frames(10);
+        Assert.Equal(MissionObjectiveState.Active, objective.ObjectiveState);
+        Host.Frames(10);
+        Assert.Equal(MissionObjectiveState.Complete, objective.ObjectiveState);
+        Host.Frames(10);
+        Assert.Equal(1, reached);
+
+        zone.SendMessage("OnTriggerExit", blade.GetComponent<Collider>());
+        float height = Height(10, 20);
+        Host.Frames(10);
+        Assert.Equal(height, Height(10, 20));
     }
 }
