@@ -156,7 +156,18 @@ namespace UnityEngine
         internal Component AddComponentRaw(Type type)
         {
             var component = (Component)Activator.CreateInstance(type, true);
+            Cloner.FillDefaults(component);
             component.gameObjectOf = this;
+            var old = components.Count > 0 ? components[0] as Transform : null;
+            if (old != null && component is Transform)
+            {
+                // A RectTransform takes the place of the plain Transform, as in Unity.
+                var parent = old.parent;
+                old.DetachFromParent();
+                components[0] = component;
+                if (parent != null) ((Transform)component).Attach(parent);
+                return component;
+            }
             components.Add(component);
             return component;
         }
