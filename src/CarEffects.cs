@@ -44,19 +44,38 @@ public class CarEffects : EffectsHandler
     #endregion
 
     /// <summary>
-    /// For ExhaustSmoke this looks up id 3, which is never registered, so it throws; the smokes use
-    /// ids 13 and up.
+    /// For ExhaustSmoke this adds up the smokes, which use ids 13 and up.
     /// </summary>
     public int GetCountAlive(EffectType effectType)
     {
+        if (effectType == EffectType.ExhaustSmoke)
+        {
+            int count = 0;
+            for (int i = 0; i < _exhaustSmokes.Length; i++)
+            {
+                count += _collection.CountAlive(GetExhaustSmokeID(i));
+            }
+            return count;
+        }
         return _collection.CountAlive(GetID(effectType));
     }
 
     /// <summary>
-    /// ExhaustSmoke maps to id 3, which is never registered, so this returns false for smoke.
+    /// For ExhaustSmoke this is true while any smoke plays.
     /// </summary>
     public bool IsPlaying(EffectType effectType)
     {
+        if (effectType == EffectType.ExhaustSmoke)
+        {
+            for (int i = 0; i < _exhaustSmokes.Length; i++)
+            {
+                if (IsPlaying(GetExhaustSmokeID(i)))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
         return IsPlaying(GetID(effectType));
     }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using FluffyUnderware.Curvy.Controllers;
 using FluffyUnderware.Curvy;
-using DG.Tweening;
 
 /// <summary>
 /// Spawns a Car on Spline at StartPoint every SpawnInterval seconds while Running. Pooled cars are

@@ -49,4 +49,51 @@ public class CameraTests : GameTest
         Assert.Equal(0.1f, camera.orthographicSize, 3);
         Assert.Equal(30f, camera.fieldOfView, 3);
     }
+
+    [Fact]
+    public void CarCameras_FollowsTargetAndSwitchesToMovingSettingsAboveTheSwitchVelocity()
+    {
+        var cameras = MainCamera(Vector3.zero).gameObject.AddComponent<CarCameras>();
+        var car = new GameObject("Car");
+        car.transform.position = new Vector3(5, 0, 5);
+        var body = car.AddComponent<Rigidbody>();
+        cameras.Target = car.transform;
+        cameras.VehicleRigidBody = body;
+        cameras.StationarySettings = new CameraSettings { distance = 10, height = 2, pitchAngle = 0 };
+        cameras.MovingSettings = new CameraSettings { distance = 20, height = 4, pitchAngle = 0 };
+        cameras.SwitchCameraAtVelocity = 2;
+        cameras.SwitchSpeed = 2;
+
+        Host.Frames(300, 0.05f);
+        Near(new Vector3(5, 2, -5), cameras.transform.position);
+        Near(Vector3.forward, new Vector3(cameras.transform.forward.x, 0, cameras.transform.forward.z).normalized);
+
+        body.velocity = new Vector3(0, 0, 3);
+        Host.Frames(300, 0.05f);
+        Near(new Vector3(5, 4, -15), cameras.transform.position);
+
+        body.velocity = new Vector3(0, 0, 1);
+        Host.Frames(300, 0.05f);
+        Near(new Vector3(5, 2, -5), cameras.transform.position);
+    }
+
+    [Fact]
+    public void MouseOrbitImproved_KeepsTheCameraBehindTheTargetWithinItsDistanceLimits()
+    {
+        var orbit = MainCamera(Vector3.zero).gameObject.AddComponent<MouseOrbitImproved>();
+        orbit.target = new GameObject("Crane").transform;
+        orbit.target.position = new Vector3(5, 0, 0);
+        orbit.offset = new Vector3(0, 1, 0);
+        orbit.distanceMin = 2;
+        orbit.distanceMax = 15;
+        orbit.distance = 30;
+
+        Host.Frame();
+        Near(new Vector3(5, 1, -15), orbit.transform.position);
+
+        orbit.transform.rotation = Quaternion.Euler(0, 90, 0);
+        orbit.distance = 1;
+        Host.Frame();
+        Near(new Vector3(3, 1, 0), orbit.transform.position);
+    }
 }

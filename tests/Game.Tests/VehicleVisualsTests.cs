@@ -1,4 +1,5 @@
 using Stubs;
+using WelbeVel.Effects.Impl;
 using UnityEngine;
 using Xunit;
 
@@ -28,5 +29,74 @@ public class VehicleVisualsTests : GameTest
         Assert.Equal(1f, mesh.transform.localPosition.x, 3);
         Assert.True((wheel.transform.forward - mesh.transform.forward).magnitude < 0.001f);
         Assert.True((wheel.transform.up - mesh.transform.up).magnitude < 0.001f);
+    }
+
+    [Fact]
+    public void SelfRighting_PushesUpAVehicleRolledBeyondFortyDegrees()
+    {
+        var truck = new GameObject("Truck");
+        var body = truck.AddComponent<Rigidbody>();
+        truck.AddComponent<SelfRighting>();
+        truck.transform.rotation = Quaternion.Euler(0, 0, 30);
+        Host.Frames(2, 0.02f);
+        Assert.Equal(Vector3.zero, body.velocity);
+
+        truck.transform.rotation = Quaternion.Euler(0, 0, 65);
+        Host.Frame(0.02f);
+        Assert.Equal(new Vector3(0, 2.5f * 0.02f, 0), body.velocity);
+    }
+
+    private static EffectHandler Effect(string name)
+    {
+        var effect = new GameObject(name);
+        effect.SetActive(false);
+        effect.AddComponent<ParticleSystem>();
+        effect.AddComponent<Effect>();
+        var handler = effect.AddComponent<EffectHandler>();
+        Host.Set(handler, "_effectGO", effect);
+        effect.SetActive(true);
+        return handler;
+    }
+
+    [Fact]
+    public void CarEffects_PlaysPausesAndStopsEachEffectTypeCountingTheAliveOnes()
+    {
+        var car = new GameObject("Car");
+        car.SetActive(false);
+        var effects = car.AddComponent<CarEffects>();
+        Host.Set(effects, "_collisionHit", Effect("Hit"));
+        Host.Set(effects, "_exhaustSmokes", new EffectHandlerBase[] { Effect("SmokeLeft"), Effect("SmokeRight") });
+        car.SetActive(true);
+
+        effects.Play(CarEffects.EffectType.ExhaustSmoke);
+        Assert.True(effects.IsPlaying(CarEffects.EffectType.ExhaustSmoke));
+        Assert.Equal(2, effects.GetCountAlive(CarEffects.EffectType.ExhaustSmoke));
+        Assert.False(effects.IsPlaying(CarEffects.EffectType.CollisionHit));
+
+        effects.Play(CarEffects.EffectType.CollisionHit, new Vector3(1, 2, 3));
+        Assert.Equal(1, effects.GetCountAlive(CarEffects.EffectType.CollisionHit));
+        effects.Pause(CarEffects.EffectType.ExhaustSmoke);
+        Assert.Equal(0, effects.GetCountAlive(CarEffects.EffectType.ExhaustSmoke));
+        effects.Stop(CarEffects.EffectType.CollisionHit);
+        Assert.False(effects.IsPlaying(CarEffects.EffectType.CollisionHit));
+    }
+
+    [Fact]
+    public void CarEffects_RegistersHitsByTypeAndEachExhaustSmokeFromIdThirteen()
+    {
+        var car = new GameObject("Car");
+        car.SetActive(false);
+        var effects = car.AddComponent<CarEffects>();
+        var critical = Effect("Critical");
+        var smoke = Effect("SmokeRight");
+        Host.Set(effects, "_collisionCriticalHit", critical);
+        Host.Set(effects, "_exhaustSmokes", new EffectHandlerBase[] { Effect("SmokeLeft"), smoke });
+        car.SetActive(true);
+
+        Assert.Equal(1, critical.ID);
+        Assert.Equal(14, smoke.ID);
+        effects.Play(14);
+        Assert.Equal(1, effects.GetCountAlive(CarEffects.EffectType.ExhaustSmoke));
+        Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => effects.GetCountAlive(CarEffects.EffectType.CollisionLooping));
     }
 }
