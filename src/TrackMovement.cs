@@ -17,7 +17,7 @@ public class TrackMovement : MonoBehaviour {
 	void Start () {
         rb = GetComponentInParent<Rigidbody>();
         rbTransform = rb.transform;
-        yInit = mr [0].material.mainTextureOffset.x;
+        yInit = mr [0].material.mainTextureOffset.y;
         sandPickupCurrent = 0;
 	}
 
