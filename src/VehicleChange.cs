@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using WelbeVel.Events.Impl;
 using WelbeVel.Events.Api;
-using UnityEngine.Events;
 
 /// <summary>
 /// Script that sits on a dummy game object used to tell the vehicle in scene to alter its state. 

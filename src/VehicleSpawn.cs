@@ -1,5 +1,4 @@
 using UnityEngine;
-using WelbeVel.Common; 
 using WelbeVel.Events.Impl;
 
 public class VehicleSpawn : EventController

@@ -1,5 +1,8 @@
 using Stubs;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityStandardAssets.CrossPlatformInput;
+using WelbeVel.Events.Impl;
 using Xunit;
 
 public class CameraTests : GameTest
@@ -95,5 +98,104 @@ public class CameraTests : GameTest
         orbit.distance = 1;
         Host.Frame();
         Near(new Vector3(3, 1, 0), orbit.transform.position);
+    }
+
+    private static GameObject Vehicle(VehicleType type, Vector3 position)
+    {
+        var vehicle = new GameObject(type.ToString());
+        vehicle.SetActive(false);
+        vehicle.transform.position = position;
+        Host.Set(vehicle.AddComponent<VehicleControllerBase>(), "_vehicleType", type);
+        vehicle.AddComponent<Rigidbody>();
+        return vehicle;
+    }
+
+    private static T Config<T>(GameObject vehicle) where T : EventController
+    {
+        var config = vehicle.AddComponent<T>();
+        Host.Set(config, "_isListen", true);
+        return config;
+    }
+
+    private static Transform CameraPos(GameObject vehicle)
+    {
+        var pos = new GameObject("CameraPos").transform;
+        pos.SetParent(vehicle.transform);
+        pos.localPosition = new Vector3(0, 3, -8);
+        return pos;
+    }
+
+    [Fact]
+    public void CamerasConfigs_HandTheMainCameraToTheVehicleWhoseControlTypeChanges()
+    {
+        var camera = MainCamera(new Vector3(0, 50, 0));
+        var carCameras = camera.gameObject.AddComponent<CarCameras>();
+        carCameras.enabled = false;
+        var orbit = camera.gameObject.AddComponent<MouseOrbitImproved>();
+        orbit.enabled = false;
+
+        var truck = Vehicle(VehicleType.DumpTruck, new Vector3(10, 0, 0));
+        var truckConfig = Config<CarCamerasConfig>(truck);
+        truckConfig.CameraPos = CameraPos(truck);
+        truckConfig.MovingSettings = new CameraSettings { distance = 20 };
+        truckConfig.SwitchCameraPosVelocity = 4;
+        truck.SetActive(true);
+        var crane = Vehicle(VehicleType.Crane, new Vector3(-10, 0, 0));
+        var craneConfig = Config<CraneCamerasConfig>(crane);
+        craneConfig.CameraPos = CameraPos(crane);
+        crane.SetActive(true);
+        var excavator = Vehicle(VehicleType.Excavator, new Vector3(0, 0, 30));
+        var orbitConfig = Config<OrbitCamConfig>(excavator);
+        orbitConfig.cameraPos = CameraPos(excavator);
+        orbitConfig.offset = new Vector3(0, 2, 0);
+        orbitConfig.distanceMin = 5;
+        orbitConfig.distanceMax = 25;
+        orbitConfig.distance = 12;
+        excavator.SetActive(true);
+
+        EventSystem.Instance.Raise(new ChangeControlTypeEvent(VehicleControlType.None, "DumpTruck"));
+        Assert.Null(carCameras.Target);
+        EventSystem.Instance.Raise(new ChangeControlTypeEvent(VehicleControlType.Drivable, "DumpTruck"));
+        Assert.Same(truckConfig.CameraPos, carCameras.Target);
+        Assert.Same(truck.GetComponent<Rigidbody>(), carCameras.VehicleRigidBody);
+        Assert.Same(truckConfig.MovingSettings, carCameras.MovingSettings);
+        Assert.Equal(4f, carCameras.SwitchCameraAtVelocity);
+        Assert.Equal(new Vector3(10, 3, -8), camera.transform.position);
+
+        EventSystem.Instance.Raise(new ChangeControlTypeEvent(VehicleControlType.Opperatable, "Crane"));
+        Assert.Same(craneConfig.CameraPos, carCameras.Target);
+        Assert.Equal(new Vector3(10, 3, -8), camera.transform.position);
+
+        EventSystem.Instance.Raise(new ChangeControlTypeEvent(VehicleControlType.Opperatable, "Excavator"));
+        Assert.Same(excavator.transform, orbit.target);
+        Assert.Equal(new Vector3(0, 2, 0), orbit.offset);
+        Assert.Equal(12f, orbit.distance);
+        Assert.Equal(new Vector3(0, 3, 22), camera.transform.position);
+    }
+
+    [Fact]
+    public void TouchOrbit_TurnsTheCameraRoundItsTargetAsTheTouchDragsAcrossTheScreen()
+    {
+        var camera = MainCamera(new Vector3(0, 0, -10));
+        var touchOrbit = camera.gameObject.AddComponent<TouchOrbit>();
+        touchOrbit.target = new GameObject("Loader").transform;
+        touchOrbit.rotationSpeedY = 200;
+        touchOrbit.rotationDecayY = 5;
+        var panel = new GameObject("OrbitPanel").AddComponent<UITouchCameraOrbit>();
+
+        panel.OnBeginDrag(new PointerEventData { position = new Vector2(960, 540) });
+        Host.Frame();
+        touchOrbit.TouchDown();
+        panel.OnDrag(new PointerEventData { position = new Vector2(1920, 540) });
+        Host.Frames(10);
+        touchOrbit.TouchUp();
+        panel.OnEndDrag(new PointerEventData());
+
+        Assert.Equal(10f, camera.transform.position.magnitude, 3);
+        Assert.True(camera.transform.position.x < -1f);
+        Host.Frames(300);
+        var settled = camera.transform.position;
+        Host.Frames(10);
+        Assert.True((camera.transform.position - settled).magnitude < 0.01f);
     }
 }

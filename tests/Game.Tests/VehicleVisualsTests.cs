@@ -99,4 +99,36 @@ public class VehicleVisualsTests : GameTest
         Assert.Equal(1, effects.GetCountAlive(CarEffects.EffectType.ExhaustSmoke));
         Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => effects.GetCountAlive(CarEffects.EffectType.CollisionLooping));
     }
+
+    [Fact]
+    public void TrackMovement_ScrollsTheTracksWithSpeedAndBlendsInSandOnSand()
+    {
+        var dozer = new GameObject("Bulldozer");
+        var body = dozer.AddComponent<Rigidbody>();
+        var wheel = new GameObject("Wheel").AddComponent<Wheel>();
+        wheel.transform.SetParent(dozer.transform);
+        var track = new GameObject("Track");
+        track.transform.SetParent(dozer.transform);
+        var renderer = track.AddComponent<MeshRenderer>();
+        renderer.sharedMaterial = new Material { mainTextureOffset = new Vector2(0.25f, 0.5f) };
+        var movement = track.AddComponent<TrackMovement>();
+        movement.mr = new[] { renderer };
+        movement.wheels = new[] { wheel };
+        movement.sandPickupMaterial = new PhysicMaterial();
+        movement.sandPickupSpeed = 0.5f;
+
+        body.velocity = new Vector3(0, 0, 2);
+        Host.Frames(5, 0.1f);
+        Assert.Equal(new Vector2(-1f, 0.5f), renderer.material.mainTextureOffset);
+        Assert.Equal(0f, renderer.material.GetFloat("_Blend"));
+
+        wheel.physicMaterial = movement.sandPickupMaterial;
+        Host.Frames(5, 0.1f);
+        Assert.Equal(0.5f, renderer.material.GetFloat("_Blend"), 3);
+        Host.Frames(10, 0.1f);
+        Assert.Equal(1f, renderer.material.GetFloat("_Blend"), 3);
+        wheel.physicMaterial = new PhysicMaterial();
+        Host.Frame(0.1f);
+        Assert.Equal(0.9f, renderer.material.GetFloat("_Blend"), 3);
+    }
 }
