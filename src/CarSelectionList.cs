@@ -274,7 +274,10 @@ public class CarSelectionList : GenericContainerBase<UnityEngine.GameObject>
             var vehicleIds = skinData.VehicleIDs ?? new[] { System.String.Empty };
             foreach (var vehicleId in vehicleIds)
             {
-                return vehicleId == _currentSelectedVehicle;
+                if (vehicleId == _currentSelectedVehicle)
+                {
+                    return true;
+                }
             }
         }
 
