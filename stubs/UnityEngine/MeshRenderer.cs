@@ -3,7 +3,7 @@
 // shared one the first time.
 namespace UnityEngine
 {
-    public class MeshRenderer : Component
+    public class MeshRenderer : Renderer
     {
         private Material[] shared = new Material[0];
         private Material instance;
