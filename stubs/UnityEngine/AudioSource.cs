@@ -12,6 +12,8 @@ namespace UnityEngine
         public bool bypassReverbZones { get; set; }
         public bool bypassListenerEffects { get; set; }
         public float spatialBlend { get; set; }
+        public float spread { get; set; }
+        public float pitch { get; set; } = 1f;
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;

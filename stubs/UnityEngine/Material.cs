@@ -22,15 +22,6 @@ namespace UnityEngine
 
         public Vector2 mainTextureOffset { get; set; }
 
-        public Material()
-        {
-        }
-
-        public Material(Material source)
-        {
-            colors = new Dictionary<string, Color>(source.colors);
-        }
-
         /// <summary>The main colour, the shader's "_Color".</summary>
         public Color color
         {

@@ -70,6 +70,17 @@ namespace UnityEngine
             return m;
         }
 
+        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s)
+        {
+            this = TRS(pos, q, s);
+        }
+
+        public Vector3 MultiplyPoint(Vector3 point)
+        {
+            float w = m30 * point.x + m31 * point.y + m32 * point.z + m33;
+            return MultiplyPoint3x4(point) / w;
+        }
+
         public Vector3 MultiplyPoint3x4(Vector3 point)
         {
             return new Vector3(

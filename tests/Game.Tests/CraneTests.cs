@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using Stubs;
 using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
 /// <summary>
@@ -75,6 +77,65 @@ public class CraneTests : WorldTest
         Assert.Equal(MissionObjectiveState.Complete, objective.ObjectiveState);
         Assert.Equal(PickupObject.StatePickup.Complete, load.PickupState);
         Assert.False(dropOff.gameObject.activeSelf);
+    }
+
+    private static AnimationInputData Input(int index, VehicleInputs up, VehicleInputs down)
+    {
+        return new AnimationInputData(index, 1f, false, false, up, down, 0f);
+    }
+
+    [Fact]
+    public void CraneController_MovesItsArmAndHooksAndUnhooksTheLoadBelow()
+    {
+        var load = Load(new Vector3(0, 3.4f, 0));
+        var prefab = Hook(new Vector3(100, 100, 100));
+        var crane = new GameObject("Crane");
+        crane.SetActive(false);
+        var animator = crane.AddComponent<Animator>();
+        Host.Set(animator, "m_LayerCount", 3);
+        var animations = crane.AddComponent<VehicleAnimations>();
+        Host.Set(animations, "_animator", animator);
+        Host.Set(animations, "_playDatas", new[] { "Arm", "Extent", "Turret" }.Select((state, i) => new AnimatorPlayData(animator, state, i, 0f, 1f, 1f)).ToArray());
+        Host.Set(animations, "_isEnabled", true);
+        var controller = crane.AddComponent<CraneController>();
+        Host.Set(controller, "_vehicleType", VehicleType.Crane);
+        Host.Set(controller, "_controlType", VehicleControlType.Opperatable);
+        controller.CraneHookPrefab = prefab.gameObject;
+        controller.CablesStartLocation = new GameObject("CableStart").transform;
+        controller.CablesStartLocation.position = new Vector3(0, 3f, 0);
+        controller.HookBone = new GameObject("HookBone").transform;
+        controller.MaxcableLength = 10f;
+        controller.ArmAngle = Input(0, VehicleInputs.Throttle, VehicleInputs.Brake);
+        controller.ArmExtent = Input(1, VehicleInputs.Left, VehicleInputs.Right);
+        controller.TurretRotation = Input(2, VehicleInputs.Loader, VehicleInputs.Loader);
+        controller.HookExtent = Input(0, VehicleInputs.Loader, VehicleInputs.Loader);
+        var names = new List<string>();
+        var active = new List<bool>();
+        CrossPlatformInputManager.GetNameCallBack("VehicleAction", names.Add);
+        CrossPlatformInputManager.GetActiveCallBack("VehicleAction", active.Add);
+        crane.SetActive(true);
+
+        CrossPlatformInputManager.SetButtonDown("Throttle");
+        Host.Frames(10, 0.1f);
+        CrossPlatformInputManager.SetButtonUp("Throttle");
+        Host.Frame(0.1f);
+        Assert.Equal(0.1f, animations.GetNormalizedTime(0), 3);
+        Assert.True(active.Last());
+
+        CrossPlatformInputManager.SetButtonDown("VehicleAction");
+        Host.Frames(2);
+        CrossPlatformInputManager.SetButtonUp("VehicleAction");
+        Host.Frame();
+        var hook = Object.FindObjectsOfType<CraneHook>().Single(h => h != prefab);
+        Assert.True(hook.Hooked);
+        Assert.Equal(PickupObject.StatePickup.Active, load.PickupState);
+
+        CrossPlatformInputManager.SetButtonDown("VehicleAction");
+        Host.Frames(2);
+        CrossPlatformInputManager.SetButtonUp("VehicleAction");
+        Host.Frame();
+        Assert.False(hook.Hooked);
+        Assert.Equal(new[] { "DETATCH", "ATTATCH" }, names);
     }
 
     [Fact]

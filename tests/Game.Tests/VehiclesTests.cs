@@ -217,6 +217,57 @@ public class VehiclesTests : GameTest
         Assert.Equal(0f, tube.localEulerAngles.y, 3);
     }
 
+    [Fact]
+    public void OperatingParts_DumpTruckRaisesTheBedAndDumpsPastItsThreshold()
+    {
+        var dumped = new List<string>();
+        var sandFx = new GameObject("SandFX");
+        var go = Vehicle("DumpTruck", VehicleType.DumpTruck, VehicleControlType.Opperatable, g =>
+        {
+            Parts(g, "Bed", "Hatch");
+            var brush = new GameObject("Modifier");
+            brush.transform.SetParent(g.transform, false);
+            var alpha = brush.AddComponent<BakedAlphaArray>();
+            alpha.texRes = 1;
+            alpha.alphaShapeFlat = new[] { 1f };
+            brush.AddComponent<TerrainModifier>();
+            var truck = g.AddComponent<DumpTruckController>();
+            truck.InputDataDump = Data(0, 1f, VehicleInputs.VehicleAction, VehicleInputs.VehicleAction);
+            truck.InputDataHatch = Data(1, 1f, VehicleInputs.VehicleAction, VehicleInputs.VehicleAction);
+            truck.SandMesh = new GameObject("Sand").transform;
+            truck.SandFX = sandFx;
+            truck.DumpingStart.AddListener(() => dumped.Add("start"));
+            truck.DumpingEnd.AddListener(() => dumped.Add("end"));
+        });
+        var truckController = go.GetComponent<DumpTruckController>();
+        var modifier = go.GetComponentInChildren<TerrainModifier>(true).gameObject;
+        Host.Frame(0.1f);
+        Assert.False(modifier.activeSelf);
+
+        CrossPlatformInputManager.SetButtonDown("VehicleAction");
+        Host.Frame(0.1f);
+        CrossPlatformInputManager.SetButtonUp("VehicleAction");
+        Host.Frames(48, 0.1f);
+        Assert.Empty(dumped);
+        Host.Frames(2, 0.1f);
+        Assert.Equal(new[] { "start" }, dumped);
+        Assert.True(modifier.activeSelf && sandFx.activeSelf);
+
+        truckController.OnDumpTruckProgress(0.25f);
+        Assert.Equal(0.75f, truckController.SandMesh.localScale.z, 3);
+        truckController.OnDumpingComplete();
+        Assert.False(modifier.activeSelf);
+        Host.Frames(60, 0.1f);
+        Assert.Equal(0.98f, Part(go, 0), 3);
+
+        CrossPlatformInputManager.SetButtonDown("VehicleAction");
+        Host.Frame(0.1f);
+        CrossPlatformInputManager.SetButtonUp("VehicleAction");
+        Host.Frames(60, 0.1f);
+        Assert.Equal(new[] { "start", "end" }, dumped);
+        Assert.False(sandFx.activeSelf);
+    }
+
     private static GameObject ArcadeLoader(out ArcadeSlider slider)
     {
         var sliderObject = new GameObject("ArcadeSlider");
