@@ -1,4 +1,6 @@
 using System.Linq;
+using FluffyUnderware.Curvy;
+using FluffyUnderware.Curvy.Controllers;
 using Pathfinding;
 using Stubs;
 using TheKnightsOfUnity.LineRendererPro;
@@ -78,5 +80,43 @@ public class NavigationTests : WorldTest
         objective.Complete();
         Assert.Null(nav.From);
         Assert.Null(nav.TargetPoint);
+    }
+
+    [Fact]
+    public void CurvyLineFollow_MovesAlongTheSplineAtTheSpeedItIsGiven()
+    {
+        var spline = new GameObject("Spline").AddComponent<CurvySpline>();
+        foreach (var x in new[] { 0f, 100f })
+        {
+            var point = new GameObject("Point").transform;
+            point.position = new Vector3(x, 0, 0);
+            point.SetParent(spline.transform);
+        }
+        var car = new GameObject("Car");
+        var body = car.AddComponent<Rigidbody>();
+        var follow = car.AddComponent<CurvyLineFollow>();
+        car.GetComponent<SplineController>().Spline = spline;
+        follow.TopSpeed = 10;
+        follow.Acceleration = 4;
+        follow.BrakeAcceleration = 3;
+        Host.Frame();
+        Assert.Equal(LineMovementState.Moving, follow.State);
+        Assert.False(body.useGravity);
+
+        follow.Accelerate();
+        follow.Accelerate(2);
+        Assert.Equal(10f, follow.Speed);
+        follow.Brake();
+        Assert.Equal(7f, follow.Speed);
+        Host.Frames(10, 0.1f);
+        Assert.Equal(7f, car.transform.position.x, 3);
+        follow.Stop();
+        follow.Brake();
+        Host.Frames(10, 0.1f);
+        Assert.Equal(7f, car.transform.position.x, 3);
+
+        follow.Release();
+        Assert.True(body.useGravity);
+        Assert.False(car.GetComponent<SplineController>().enabled);
     }
 }
