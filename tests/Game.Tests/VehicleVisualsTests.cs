@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Stubs;
 using WelbeVel.Effects.Impl;
 using UnityEngine;
@@ -130,5 +131,31 @@ public class VehicleVisualsTests : GameTest
         wheel.physicMaterial = new PhysicMaterial();
         Host.Frame(0.1f);
         Assert.Equal(0.9f, renderer.material.GetFloat("_Blend"), 3);
+    }
+
+    [Fact]
+    public void WheelSpinner_SpinsTheWheelsItFindsAfterHalfASecondAtTheFollowersSpeed()
+    {
+        var car = new GameObject("Car");
+        var follow = car.AddComponent<CurvyLineFollow>();
+        follow.Acceleration = 6;
+        var body = new GameObject("Body");
+        body.transform.SetParent(car.transform);
+        var wheel = new GameObject("FrontWheel");
+        wheel.transform.SetParent(body.transform);
+        var hub = new GameObject("Hub");
+        hub.transform.SetParent(car.transform);
+        car.AddComponent<WheelSpinner>().wheels = new List<Transform>();
+        Host.Frame(0.05f);
+        follow.Accelerate();
+
+        Host.Frames(8, 0.05f);
+        Assert.Equal(Quaternion.identity, wheel.transform.localRotation);
+        Host.Frames(4, 0.05f);
+        var spun = wheel.transform.localEulerAngles.x;
+        Assert.True(spun > 1f);
+        Host.Frame(0.05f);
+        Assert.Equal(spun + 6f, wheel.transform.localEulerAngles.x, 3);
+        Assert.Equal(Quaternion.identity, hub.transform.localRotation);
     }
 }
