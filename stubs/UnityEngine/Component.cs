@@ -33,11 +33,6 @@ namespace UnityEngine
             set { gameObjectOf.tag = value; }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return gameObjectOf.CompareTag(tag);
-        }
-
         internal void Wake()
         {
             if (awoken || destroyed) return;
@@ -54,11 +49,6 @@ namespace UnityEngine
             return gameObjectOf.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObjectOf.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return gameObjectOf.GetComponents<T>();
@@ -67,11 +57,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             return gameObjectOf.GetComponentInChildren<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return gameObjectOf.GetComponentInChildren<T>(includeInactive);
         }
 
         public T[] GetComponentsInChildren<T>()

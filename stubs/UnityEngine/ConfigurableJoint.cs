@@ -11,15 +11,10 @@ namespace UnityEngine
 
     public enum RotationDriveMode
     {
-        XYAndZ = 0,
-        Slerp = 1,
     }
 
     public enum JointProjectionMode
     {
-        None = 0,
-        PositionAndRotation = 1,
-        PositionOnly = 2,
     }
 
     public class ConfigurableJoint : Joint

@@ -7,11 +7,8 @@ namespace UnityEngine
 {
     public enum TouchPhase
     {
-        Began = 0,
         Moved = 1,
         Stationary = 2,
-        Ended = 3,
-        Canceled = 4,
     }
 
     public enum KeyCode
@@ -22,8 +19,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
-
         public Vector2 position { get; set; }
 
         public Vector2 deltaPosition { get; set; }

@@ -7,12 +7,9 @@ namespace UnityEngine
     public struct JointDrive
     {
         [SerializeField] private float m_PositionSpring;
-        [SerializeField] private float m_PositionDamper;
         [SerializeField] private float m_MaximumForce;
 
         public float positionSpring { get { return m_PositionSpring; } set { m_PositionSpring = value; } }
-
-        public float positionDamper { get { return m_PositionDamper; } set { m_PositionDamper = value; } }
 
         public float maximumForce { get { return m_MaximumForce; } set { m_MaximumForce = value; } }
     }
