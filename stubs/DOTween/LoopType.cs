@@ -5,6 +5,5 @@ namespace DG.Tweening
     {
         Restart,
         Yoyo,
-        Incremental,
     }
 }

@@ -34,11 +34,6 @@ namespace UnityEngine
             get { return !isDone; }
         }
 
-        public string error
-        {
-            get { return request.IsFaulted ? request.Exception.GetBaseException().Message : null; }
-        }
-
         public byte[] bytes
         {
             get { return isDone && !request.IsFaulted ? request.Result : new byte[0]; }

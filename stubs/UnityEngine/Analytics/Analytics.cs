@@ -5,9 +5,7 @@ namespace UnityEngine.Analytics
 {
     public enum Gender
     {
-        Male = 0,
         Female = 1,
-        Unknown = 2,
     }
 
     public enum AnalyticsResult

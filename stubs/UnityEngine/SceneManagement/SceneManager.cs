@@ -30,11 +30,6 @@ namespace UnityEngine.SceneManagement
 
         public int buildIndex { get; }
 
-        public bool isLoaded
-        {
-            get { return SceneManager.loaded.Contains(this); }
-        }
-
         public bool IsValid()
         {
             return handle != 0;

@@ -9,11 +9,6 @@ namespace UnityEngine.Experimental.Director
         private readonly List<Playable> inputs = new List<Playable>();
         private readonly List<float> weights = new List<float>();
 
-        public int inputCount
-        {
-            get { return inputs.Count; }
-        }
-
         public int AddInput(Playable source)
         {
             inputs.Add(source);
