@@ -17,12 +17,9 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             var uri = new Uri(url);
             request = uri.IsFile ? Task.Run(() => File.ReadAllBytes(uri.LocalPath)) : client.GetByteArrayAsync(uri);
         }
-
-        public string url { get; private set; }
 
         public bool isDone
         {
