@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         private static readonly object Skip = new object();
 
-        public static Object Clone(Object original, Transform parent, bool worldSpace = true, Vector3? position = null, Quaternion? rotation = null)
+        public static Object Clone(Object original, Transform parent, Vector3? position = null, Quaternion? rotation = null)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             var sourceObject = original as GameObject ?? (original as Component)?.gameObject;
@@ -37,7 +37,7 @@ namespace UnityEngine
             {
                 root.transform.Attach(parent);
                 root.MoveToScene(parent.gameObject.scene);
-                if (worldSpace && position == null)
+                if (position == null)
                 {
                     root.transform.position = sourceObject.transform.position;
                     root.transform.rotation = sourceObject.transform.rotation;
