@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.JointDrive: a joint drive's spring, damper and force limit.
+// Stand-in for UnityEngine.JointDrive: a joint drive's spring and force limit.
 using System;
 
 namespace UnityEngine
