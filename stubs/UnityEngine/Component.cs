@@ -1,6 +1,5 @@
 // Stand-ins for UnityEngine.Component, Behaviour and MonoBehaviour: components that live on a
 // GameObject and receive the engine's messages through Stubs.Host.
-using System;
 using System.Collections;
 using Stubs;
 
