@@ -15,15 +15,18 @@ namespace UnityEngine
 
         private readonly Task<byte[]> request;
 
+        private readonly int startFrame = Time.frameCount;
+
         public WWW(string url)
         {
             var uri = new Uri(url);
             request = uri.IsFile ? Task.Run(() => File.ReadAllBytes(uri.LocalPath)) : client.GetByteArrayAsync(uri);
         }
 
+        /// <summary>As in the engine, a request is never done in the frame that made it.</summary>
         public bool isDone
         {
-            get { return request.IsCompleted; }
+            get { return request.IsCompleted && Time.frameCount > startFrame; }
         }
 
         public override bool keepWaiting

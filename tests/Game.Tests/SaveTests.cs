@@ -168,7 +168,7 @@ public class SaveTests : GameTest
 
         converter.GeneratePath();
         Assert.Empty(results);
-        for (int frame = 0; frame < 500 && results.Count == 0; frame++)
+        for (var clock = System.Diagnostics.Stopwatch.StartNew(); clock.Elapsed.TotalSeconds < 10 && results.Count == 0;)
         {
             System.Threading.Thread.Sleep(1);
             Host.Frame();

@@ -165,7 +165,7 @@ public class StoreAndAdsTests : GameTest
 
     private static void RunUntil(Func<bool> done)
     {
-        for (int i = 0; i < 500 && !done(); i++)
+        for (var clock = System.Diagnostics.Stopwatch.StartNew(); clock.Elapsed.TotalSeconds < 10 && !done();)
         {
             Host.Frame();
             Thread.Sleep(5);
