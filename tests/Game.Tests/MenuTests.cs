@@ -135,7 +135,6 @@ public class MenuTests : GameTest
         var manager = NewManager(root, main, pause);
         var back = root.AddComponent<DeviceBackButton>();
         Host.Set(back, "_enableAtID", "Main");
-        back.OnBackButtonPressed = new UnityEvent();
         int pressed = 0;
         back.OnBackButtonPressed.AddListener(() => pressed++);
         root.SetActive(true);
@@ -190,7 +189,6 @@ public class MenuTests : GameTest
         var loaded = new List<string>();
         SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.name + " " + mode);
         var controller = new GameObject("Scenes").AddComponent<SceneController>();
-        controller.OnStartLoading = new UnityEvent();
         int started = 0;
         controller.OnStartLoading.AddListener(() => started++);
 
@@ -233,7 +231,6 @@ public class MenuTests : GameTest
         var events = go.AddComponent<LoadingScreenEvents>();
         Host.Set(events, "_isRaising", true);
         Host.Set(events, "_isListen", true);
-        events.OnLoadingScreenClosed = new UnityEvent();
         int closed = 0;
         events.OnLoadingScreenClosed.AddListener(() => closed++);
         go.SetActive(true);

@@ -69,19 +69,12 @@ public class MissionTests : GameTest
         manager.WaitTime = waitTime;
         manager.missionObjectives = new List<MissionObjective>();
         manager.globalObjectives = new List<MissionObjective>();
-        manager.MissionStart = new UnityEvent();
         manager.MissionStart.AddListener(events.StartMission);
-        manager.MissionComplete = new MissionManager.OnMissionCompleteEvent();
         manager.MissionComplete.AddListener(events.OnMissionComplete);
-        events.OnObjectiveInitialize = new MissionManagerEvents.MissionObjectiveInitializedEvent();
         events.OnObjectiveInitialize.AddListener(manager.SubscribeToManager);
-        events.OnObjectiveStateChanged = new UnityEvent();
         events.OnObjectiveStateChanged.AddListener(manager.OnObjectiveComplete);
-        events.QuestInformationComplete = new UnityEvent();
         events.QuestInformationComplete.AddListener(manager.QuestInfoComplete);
-        starEvents.StarFailed = new StarManagerEvents.OnStarFailedEvent();
         starEvents.StarFailed.AddListener(stars.OnStarFailed);
-        starEvents.MissionComplete = new UnityEvent();
         starEvents.MissionComplete.AddListener(stars.OnMissionComplete);
         starEvents.MissionComplete.AddListener(collector.CollectAndSend);
         go.SetActive(true);
@@ -95,16 +88,12 @@ public class MissionTests : GameTest
         var objective = go.AddComponent<T>();
         var events = go.GetComponent<ObjectiveEvents>();
         var globalEvents = go.GetComponent<GlobalObjectiveEvents>();
-        if (globalEvents != null) globalEvents.MissionComplete = new UnityEvent();
         if (setup != null) setup(go);
         OnBus(go);
         objective.objectiveOrder = order;
         Host.Set(objective, "_globalObjective", global);
-        objective.OnObjectiveInitialized = new MissionObjective.MissionObjectiveInitializedEvent();
         objective.OnObjectiveInitialized.AddListener(events.OnObjectiveInitialized);
-        objective.OnObjectiveStateChanged = new MissionObjective.ObjectiveStateChangedEvent();
         objective.OnObjectiveStateChanged.AddListener(events.OnObjectiveStateChanged);
-        objective.BonusFailed = new MissionObjective.OnBonusObjectiveFailedEvent();
         objective.BonusFailed.AddListener(events.OnBonusObjectiveFailed);
         go.SetActive(true);
         return objective;
@@ -116,13 +105,9 @@ public class MissionTests : GameTest
         var binder = go.AddComponent<StarRewardBinder>();
         var binderEvents = go.AddComponent<StarRewardBinderEvents>();
         var counter = go.AddComponent<StarCounterEvents>();
-        binder.StarFailed = new StarRewardBinder.OnStarFailedEvent();
         binder.StarFailed.AddListener(binderEvents.OnStarFailed);
-        binderEvents.ModifierFailed = new BinderEvents.OnModifierFailedEvent();
         binderEvents.ModifierFailed.AddListener(binder.OnStarFailed);
-        binderEvents.BonusFailed = new BinderEvents.OnBonusObjectiveFailedEvent();
         binderEvents.BonusFailed.AddListener(binder.OnStarFailed);
-        counter.OnDeactivateStar = new StarCounterEvents.DeactivateStarEvnt();
         counter.OnDeactivateStar.AddListener(deactivated.Add);
         return binder;
     }
@@ -240,11 +225,9 @@ public class MissionTests : GameTest
         var relay = relayObject.AddComponent<MissionModifierEvents>();
         OnBus(relayObject);
         relayObject.SetActive(true);
-        relay.OnCollision = new MissionModifierEvents.OnCollisionUnityEvent();
         relay.OnCollision.AddListener(noCollision.OnCollisionEnterEvent);
         foreach (var modifier in new MissionModifier[] { noCollision, timeLimit })
         {
-            modifier.ModifierFailed = new MissionModifier.OnModifierFailedEvent();
             modifier.ModifierFailed.AddListener(relay.OnModifierFailed);
         }
         var probe = NewProbe();
@@ -280,7 +263,6 @@ public class MissionTests : GameTest
         var timeLimit = go.AddComponent<TimeLimitModifier>();
         var noCollision = go.AddComponent<NoCollisionModifier>();
         int failures = 0;
-        timeLimit.ModifierFailed = new MissionModifier.OnModifierFailedEvent();
         timeLimit.ModifierFailed.AddListener(gate => failures++);
         Host.Set(timeLimit, "totalTimeSeconds", 1f);
         Host.Frame(0.25f);
@@ -312,15 +294,10 @@ public class MissionTests : GameTest
         timerEvents = go.AddComponent<TimerEvents>();
         OnBus(go);
         go.SetActive(true);
-        clock.OnTimerElapsedTime = new WelbeVel.Timers.TimerBase.TimeSpanEvent();
         clock.OnTimerElapsedTime.AddListener(timerEvents.OnTimerElapsedTime);
-        timerEvents.OnStartTimer = new UnityEvent();
         timerEvents.OnStartTimer.AddListener(clock.StartTimer);
-        timerEvents.OnStopTimer = new UnityEvent();
         timerEvents.OnStopTimer.AddListener(clock.StopTimer);
-        timerEvents.OnResetTimer = new UnityEvent();
         timerEvents.OnResetTimer.AddListener(clock.ResetTimer);
-        timerEvents.OnTick = new TimerEvents.OnTickHandler();
         return clock;
     }
 
@@ -411,7 +388,6 @@ public class MissionTests : GameTest
 
         var collect = card.gameObject.AddComponent<CollectMissionDescription>();
         var described = new List<string>();
-        collect.OnDescriptionCollected = new CollectMissionDescription.OnSendMessageEvent();
         collect.OnDescriptionCollected.AddListener(described.Add);
         collect.Show();
         Assert.Equal(new[] { missions[0].MissionDescription }, described);
@@ -441,7 +417,6 @@ public class MissionTests : GameTest
         var manager = NewManager(0f);
         var shown = new List<MissionComplete>();
         var hudEvents = manager.GetComponent<HudEvents>();
-        hudEvents.OnShowMissionCompleteScreen = new HudEvents.MissionCompleteScreenEvent();
         hudEvents.OnShowMissionCompleteScreen.AddListener(shown.Add);
         var player = new GameObject("Player");
         player.tag = "Player";
@@ -527,11 +502,8 @@ public class MissionTests : GameTest
         OnBus(hudObject);
         hudObject.SetActive(true);
         var pressed = new List<string>();
-        hud.OnPauseButtonPressed = new UnityEvent();
         hud.OnPauseButtonPressed.AddListener(() => pressed.Add("Pause"));
-        hud.OnHomeButtonPressed = new UnityEvent();
         hud.OnHomeButtonPressed.AddListener(() => pressed.Add("Home"));
-        hud.OnRestartButtonPressed = new UnityEvent();
         hud.OnRestartButtonPressed.AddListener(() => pressed.Add("Restart"));
         hud.PauseButtonPressed();
         hud.HomeButtonPressed();
@@ -552,9 +524,7 @@ public class MissionTests : GameTest
         nextLabel.text = "NEXT";
         nextLabel.fontSize = 40;
         screenObject.SetActive(false);
-        hud.OnShowMissionCompleteScreen = new HudEvents.MissionCompleteScreenEvent();
         hud.OnShowMissionCompleteScreen.AddListener(screen.Show);
-        hud.OnHideMissionCompleteScreen = new UnityEvent();
         hud.OnHideMissionCompleteScreen.AddListener(screen.Hide);
         var missions = new MissionItemRepository().GetAll();
 
@@ -584,7 +554,6 @@ public class MissionTests : GameTest
         var missions = new MissionItemRepository().GetAll();
         var save = new GameObject("MissionSave").AddComponent<MissionSave>();
         var skins = new List<string>();
-        save.OnSkinUnlocked = new MissionSave.SkinUnlockedEvent();
         save.OnSkinUnlocked.AddListener(skins.Add);
         Assert.False(SaveSystem.GetMissionByIndex(1).IsUnlocked);
 

@@ -11,8 +11,6 @@ public class TouchCameraOrbitTests : GameTest
     private TouchCameraOrbit Orbit()
     {
         var orbit = new GameObject("CameraOrbit").AddComponent<TouchCameraOrbit>();
-        orbit.OnHorizontalValueChanged = new TouchCameraOrbit.FloatEvent();
-        orbit.OnVerticalValueChanged = new TouchCameraOrbit.FloatEvent();
         orbit.OnHorizontalValueChanged.AddListener(horizontal.Add);
         orbit.OnVerticalValueChanged.AddListener(vertical.Add);
         return orbit;

@@ -122,7 +122,6 @@ public class UIEffectsTests : GameTest
         renderer.sharedMaterial = material;
         show.meshRenderer = new[] { renderer };
         show.ParkingText = new GameObject("ParkingText");
-        show.OnShowStateChanged = new ShowStateChangedEvent();
         var states = new List<ShowState>();
         show.OnShowStateChanged.AddListener(states.Add);
         go.SetActive(true);

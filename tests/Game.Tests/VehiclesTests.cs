@@ -82,7 +82,6 @@ public class VehiclesTests : GameTest
         {
             car = Car(g);
             var controls = g.AddComponent<BulldozerController>();
-            controls.OnControlStateChanged = new VehicleControllerBase.ControlStateChangedEvent();
             controls.OnControlStateChanged.AddListener((id, on) => states.Add(id + " " + on));
         });
         Host.Frame(Step);
@@ -187,8 +186,6 @@ public class VehiclesTests : GameTest
             truck.cementTube = new GameObject("Tube").transform;
             truck.cementFX = new[] { fx };
             truck.tubeSpeed = 90f;
-            truck.CementStart = new UnityEvent();
-            truck.CementEnd = new UnityEvent();
             truck.CementStart.AddListener(() => poured.Add("start"));
             truck.CementEnd.AddListener(() => poured.Add("end"));
         });
@@ -273,7 +270,6 @@ public class VehiclesTests : GameTest
         var sliderObject = new GameObject("ArcadeSlider");
         sliderObject.SetActive(false);
         slider = sliderObject.AddComponent<ArcadeSlider>();
-        slider.OnValue01Changed = new Slider.SliderEvent();
         var arcade = sliderObject.AddComponent<ArcadeControls>();
         arcade.horizontalAxisName = VehicleInputs.Loader;
         arcade.Invert = false;
@@ -369,9 +365,7 @@ public class VehiclesTests : GameTest
             car = Car(g);
             var controls = g.AddComponent<BulldozerController>();
             var events = g.AddComponent<VehicleControllerEvents>();
-            controls.OnControlTypeChanged = new VehicleControllerBase.ControlTypeChangedEvent();
             controls.OnControlTypeChanged.AddListener(events.OnControlTypeChanged);
-            events.OnControlReleased = new UnityEvent();
             events.OnControlReleased.AddListener(controls.ReleaseControls);
             var switcher = g.AddComponent<UISwitcher>();
             switcher.drivePanel = new GameObject("DrivePanel");
@@ -499,9 +493,7 @@ public class VehiclesTests : GameTest
         {
             g.AddComponent<BulldozerController>();
             var events = g.AddComponent<DumpTruckEvents>();
-            events.DumpProgress = new DumpTruckEvents.OnDumpProgressEvent();
             events.DumpProgress.AddListener(progress.Add);
-            events.DumpingComplete = new UnityEvent();
             events.DumpingComplete.AddListener(() => heard.Add("dump complete"));
         });
         var cement = Vehicle("CementTruck", VehicleType.CementTruck, VehicleControlType.Drivable, g => g.AddComponent<CementTruckEvents>());
@@ -545,8 +537,6 @@ public class VehiclesTests : GameTest
         mixers[0].SetAnimationClip(new AnimationClip());
         mixers[1].SetAnimationClip(new AnimationClip());
         Host.Set(forklift, "_mixers", mixers);
-        forklift.OnBeginReached = new UnityEvent();
-        forklift.OnEndReached = new UnityEvent();
         forklift.OnBeginReached.AddListener(() => ends.Add("begin"));
         forklift.OnEndReached.AddListener(() => ends.Add("end"));
         go.SetActive(true);
