@@ -32,6 +32,15 @@ public class Barrier : MonoBehaviour {
     public int Stars { get { return _maxStars; } }
     public bool IsUnlocked { get { return _isUnlocked; } }
 
+    /// <summary>
+    /// Reads this barrier's data from the save by its ID, with the save's total stars.
+    /// </summary>
+    private void Start()
+    {
+        SaveSystem.Init();
+        BarrierData data = SaveSystem.GetBarrierByID(ID);
+        Init(data.ID, data.Stars, SaveSystem.GetTotalStars(), data.IsUnlocked, data.IsEndBarrier);
+    }
     
     /// <summary>
     /// Fires OnCanBeUnlocked from inside Init, so handlers must be subscribed before calling it.
@@ -86,6 +95,7 @@ public class Barrier : MonoBehaviour {
         if (_isCanBeUnlocked)
         {
             _isUnlocked = true;
+            SaveSystem.UnlockBarrierByID(_id);
             DisableObjects(LockImageValue | StarImageValue | StarLabelValue);
 
             Unlocked(_maxStars);

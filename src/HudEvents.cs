@@ -95,8 +95,9 @@ public class HudEvents : EventController
     // Methods for the HUD to call.
     public void PauseButtonPressed()
     {
-        // The button methods only raise events. The inspector-bound UnityEvents are invoked only
-        // from the listeners below, so they fire only while those listeners are registered.
+        // The button methods only raise events (Next first moves the current mission on). The
+        // inspector-bound UnityEvents are invoked only from the listeners below, so they fire only
+        // while those listeners are registered.
         RaiseEvent(new OnPauseEvent());
     }
 
@@ -117,6 +118,7 @@ public class HudEvents : EventController
 
     public void NextButtonPressed()
     {
+        MissionInfoHandler.SetCurrentMissionToNextMission();
         RaiseEvent(new OnNextEvent());
     }
 

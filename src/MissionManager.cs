@@ -150,10 +150,10 @@ public class MissionManager : MonoBehaviour {
             if (mo.objectiveOrder == currentObjective) {
                 mo.SetObjectiveState(MissionObjectiveState.Active);
             }
-            if (ObjectiveSwitchSoundPlay != null)
-            {
-                ObjectiveSwitchSoundPlay.Invoke();
-            }
+        }
+        if (ObjectiveSwitchSoundPlay != null)
+        {
+            ObjectiveSwitchSoundPlay.Invoke();
         }
     }
 

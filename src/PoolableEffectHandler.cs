@@ -121,19 +121,18 @@ public class PoolableEffectHandler : EffectHandlerBase
         Container stackable = new Container();
 
         stackable.PoolableItem = _pool.Pop(true);
-        // Each popped item stays subscribed until Effect_OnReady removes it from the queue.
-        stackable.PoolableItem.OnReady += Effect_OnReady;
 
         stackable.Effect = stackable.PoolableItem.GameObject.GetComponent<IEffect>();
         if (stackable.Effect != null)
         {
+            // Each popped item stays subscribed until Effect_OnReady removes it from the queue.
+            stackable.PoolableItem.OnReady += Effect_OnReady;
             stackable.Effect.Transform.position = position;
             stackable.Effect.Transform.rotation = rotation;
             stackable.Effect.Play();
+            // Only items that carry an effect are queued; an exhausted fixed pool's bare item is not.
+            _queue.Enqueue(stackable);
         }
-
-        // Enqueued even without an IEffect, so its OnReady still has an entry to remove.
-        _queue.Enqueue(stackable);
     }
 
     public override void Pause()

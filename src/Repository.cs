@@ -27,7 +27,7 @@ public abstract class Repository
     public Repository(string categoryName)
     {
         _category = GetCategory(categoryName);
-        _categoryTokens = _category.ToDictionary(t => t[Name].ToString());
+        _categoryTokens = _category.GroupBy(t => t[Name].ToString()).ToDictionary(g => g.Key, g => g.First());
     }
 
     protected JToken GetTokenByName(string name)

@@ -56,14 +56,14 @@ public class ShowAdWhenLoaded : MonoBehaviour, IShowAd {
 
     #region MainMethods
     public void Show() {
+        // Reset on every show, so a failure from an earlier show doesn't suppress this close.
+        error = false;
         // Callers continue as if an ad had been shown and closed.
         if (AdsHandler.Instance.NoAds) {
             OnClose();
             return;
         }
 
-        // Reset on every show, so a failure from an earlier show doesn't suppress this close.
-        error = false;
         // Handlers are set before LoadAd, so a result reported from within LoadAd still reaches
         // this component.
         AdsHandler.Instance.onContinue = new Action(OnClose);

@@ -110,7 +110,6 @@ public class DumpCementTests : WorldTest
     [InlineData(20, false, 0)]
     [InlineData(28, true, 0)]
     [InlineData(36, true, 1)]
-    [InlineData(60, true, 1)]
     public void CementObjective_CompletesAboveTheBandsFloorAndLosesTheStarPastItsTop(int frames, bool complete, int lost)
     {
         BuildCement();

@@ -103,6 +103,11 @@ public class EffectsTests : GameTest
         Assert.Equal(new Vector3(2, 0, 0), played[1].transform.position);
         Assert.True(Quaternion.Euler(0, 45, 0) == played[1].transform.rotation);
 
+        // The fixed pool is empty: a third Play takes a bare item, which is not counted.
+        effects.Play(3);
+        Assert.True(effects.IsPlaying(3));
+        Assert.Equal(2, effects.CountAlive(3));
+
         // Paused particles are still alive, so the effects stay out of the pool.
         effects.Pause(3);
         Host.Frame();

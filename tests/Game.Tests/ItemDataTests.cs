@@ -144,6 +144,8 @@ public class ItemDataTests : GameTest
         Set(mission, "booleans", "IsBonus", "True");
         Set(mission, "numbers", "StarOneCondition", "10");
         Set(mission, "numbers", "StarThreeCondition", "30");
+        // A second new mission left unnamed: two items now share the template's name.
+        Apply(new MissionItemTemplate(), "Missions");
 
         JToken player = Apply(new PlayerDataItemTemplate(), "PlayerData");
         Item.AddFieldToCollection(player["properties"]["stringsCollection"][0]["items"] as JArray)["value"] = "Crane";

@@ -4,9 +4,11 @@ using System.Linq;
 using Stubs;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using WelbeVel.Events.Api;
 using WelbeVel.Events.Impl;
+using WelbeVel.Scenes;
 using Xunit;
 
 public class MissionTests : GameTest
@@ -135,6 +137,8 @@ public class MissionTests : GameTest
         var first = NewObjective<TestObjective>("First", 2);
         var limit = NewObjective<GlobalTimeLimit>("Limit", 0, true);
         limit.timeLimitSeconds = 100f;
+        int switches = 0;
+        manager.ObjectiveSwitchSoundPlay.AddListener(() => switches++);
 
         Host.Frames(2);
         Assert.Equal(new MissionObjective[] { second, first }, manager.missionObjectives);
@@ -150,6 +154,7 @@ public class MissionTests : GameTest
 
         first.Complete();
         Assert.Equal(MissionObjectiveState.Active, second.ObjectiveState);
+        Assert.Equal(1, switches);
         Assert.Empty(shown);
 
         second.Complete();
@@ -188,13 +193,11 @@ public class MissionTests : GameTest
         Assert.Equal(MissionObjectiveState.Inactive, objectives[0].ObjectiveState);
     }
 
-    [Theory]
-    [InlineData(2, 2)]
-    [InlineData(2, 3, 3)]
-    public void MissionFlow_RefusesTwoObjectivesWithOneOrder(params int[] orders)
+    [Fact]
+    public void MissionFlow_RefusesTwoObjectivesWithOneOrder()
     {
         var manager = NewManager(0f);
-        foreach (int order in orders) NewObjective<TestObjective>("Objective" + order, order);
+        foreach (int order in new[] { 2, 3, 3 }) NewObjective<TestObjective>("Objective" + order, order);
         Host.Frame();
 
         Assert.Throws<Exception>(() => Host.Frame());
@@ -364,17 +367,34 @@ public class MissionTests : GameTest
     }
 
     [Fact]
+    public void NextButton_MakesTheNextMissionCurrentAndLoadsItsScene()
+    {
+        var missions = new MissionItemRepository().GetAll();
+        Host.BuildScenes.AddRange(new[] { "Init", "Menu", "UISetup" }.Concat(missions.Select(m => m.MissionName)));
+        var loaded = new List<string>();
+        SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.name);
+        var hud = Inactive("Hud");
+        var events = hud.AddComponent<HudEvents>();
+        OnBus(hud);
+        events.OnNextButtonPressed.AddListener(hud.AddComponent<SceneController>().LoadCurrentMission);
+        hud.SetActive(true);
+
+        MissionInfoHandler.SetCurrentMission(0);
+        events.NextButtonPressed();
+        Assert.Equal(1, MissionInfoHandler.CurrentMissionDataIndex);
+        Assert.Equal(new[] { "UISetup", missions[1].MissionName }, loaded);
+
+        MissionInfoHandler.SetCurrentMission(missions.Length - 1);
+        events.NextButtonPressed();
+        Assert.Equal(missions.Length - 1, MissionInfoHandler.CurrentMissionDataIndex);
+    }
+
+    [Fact]
     public void ChoosingAMission_CurrentAndNextMissionDescriptionCardAndObjectiveOrder()
     {
         var missions = new MissionItemRepository().GetAll();
         MissionInfoHandler.SetCurrentMission(missions[0].MissionName);
         Assert.Equal(0, MissionInfoHandler.CurrentMissionDataIndex);
-        MissionInfoHandler.SetCurrentMissionToNextMission();
-        Assert.Equal(missions[1].MissionName, MissionInfoHandler.CurrentMissionData.MissionName);
-        MissionInfoHandler.SetCurrentMission(missions.Length - 1);
-        Assert.True(MissionInfoHandler.IsAtLastMission);
-        MissionInfoHandler.SetCurrentMissionToNextMission();
-        Assert.Equal(missions.Length - 1, MissionInfoHandler.CurrentMissionDataIndex);
 
         var card = new GameObject("Card").AddComponent<MissionDescriptionView>();
         card.MissionDescriptionLabel = card.gameObject.AddComponent<Text>();

@@ -83,28 +83,34 @@ public class ObjectivesWorldTests : WorldTest
     }
 
     [Fact]
-    public void Barrier_UnlocksOnlyWithEnoughStars()
+    public void Barrier_ShowsTheSavedStarsAndUnlocksIntoTheSaveOnlyWithEnoughStars()
     {
-        var lockImage = new GameObject("Lock");
-        var starImage = new GameObject("Star");
-        var label = new GameObject("Label").AddComponent<Text>();
-        var barrier = Build<Barrier>(new GameObject("Barrier"), ("_lockImage", lockImage), ("_starImage", starImage), ("_starsLabel", label));
+        PlayerPrefs.SetString("SaveFileKey", JsonUtility.ToJson(new PlayerProgressData { TotalStars = 4, BarriersData = new[] { new BarrierData { ID = 1, Stars = 3 }, new BarrierData { ID = 2, Stars = 10 } } }));
+        var images = new[] { new GameObject("Lock"), new GameObject("Star") };
+        var labels = new[] { new GameObject("Label").AddComponent<Text>(), new GameObject("Label").AddComponent<Text>() };
+        var open = Build<Barrier>(new GameObject("Open"), ("ID", 1), ("_lockImage", images[0]), ("_starImage", images[1]), ("_starsLabel", labels[0]));
+        var closed = Build<Barrier>(new GameObject("Closed"), ("ID", 2), ("_starsLabel", labels[1]));
         var heard = new List<string>();
-        barrier.OnCanBeUnlocked += id => heard.Add("can " + id);
-        barrier.OnUnlocked += (id, stars) => heard.Add("unlocked " + id + " " + stars);
-        barrier.OnButtonPressed += (id, can) => heard.Add("pressed " + id + " " + can);
+        foreach (var barrier in new[] { open, closed })
+        {
+            barrier.OnCanBeUnlocked += id => heard.Add("can " + id);
+            barrier.OnUnlocked += (id, stars) => heard.Add("unlocked " + id + " " + stars);
+            barrier.OnButtonPressed += (id, can) => heard.Add("pressed " + id + " " + can);
+        }
 
-        barrier.Init(4, 6, 5, false, false);
-        barrier.Unlock();
-        barrier.OnClick();
-        Assert.Equal("5/6", label.text);
-        Assert.True(lockImage.activeSelf);
+        Host.Frame();
+        Assert.Equal(new[] { "4/3", "4/10" }, new[] { labels[0].text, labels[1].text });
+        closed.Unlock();
+        closed.OnClick();
+        open.Unlock();
+        Assert.Equal(new[] { "can 1", "pressed 2 False", "unlocked 1 3" }, heard);
+        Assert.True(open.IsUnlocked && !closed.IsUnlocked);
+        Assert.False(images[0].activeSelf || images[1].activeSelf || labels[0].enabled);
 
-        barrier.Init(4, 6, 6, false, false);
-        barrier.Unlock();
-        Assert.Equal(new[] { "pressed 4 False", "can 4", "unlocked 4 6" }, heard);
-        Assert.True(barrier.IsUnlocked);
-        Assert.False(lockImage.activeSelf || starImage.activeSelf || label.enabled);
+        ForgetProgress();
+        SaveSystem.Load();
+        Assert.True(SaveSystem.GetBarrierByID(1).IsUnlocked);
+        Assert.False(SaveSystem.GetBarrierByID(2).IsUnlocked);
     }
 
     [Fact]

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using Stubs;
 using UnityEngine;
-using WelbeVel.Data.Binary;
 using WelbeVel.Data.Common;
 using WelbeVel.Data.Images;
 using WelbeVel.Data.JSON;
@@ -90,21 +90,29 @@ public class SaveTests : GameTest
     }
 
     [Fact]
+    public void BinaryFiles_AreWrittenAndReadInAProgramOfItsOwn()
+    {
+        var run = Process.Start(new ProcessStartInfo("dotnet", "BinaryFiles.dll") { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardOutput = true });
+        string output = run.StandardOutput.ReadToEnd();
+        run.WaitForExit();
+
+        Assert.Equal(new[] { "4 Parking", "9", "True" }, output.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries));
+    }
+
+    [Fact]
     public void FileWrappers_WriteAndReadAnObject()
     {
         var progress = new PlayerProgressData { TotalStars = 4, MissionProgressDatas = new[] { new MissionProgressData { ID = "Parking", SecondStarUnlocked = true } } };
         string path = Path.Combine(Application.persistentDataPath, "wrapper.test");
 
-        foreach (var wrapper in new IWrapper[] { new BinaryWrapper(), new JSONWrapper() })
-        {
-            ((IWritable)wrapper).Write(path, progress);
-            var read = ((IReadable)wrapper).Read<PlayerProgressData>(path);
-            var untyped = (PlayerProgressData)((IReadable)wrapper).Read(path, typeof(PlayerProgressData));
+        var wrapper = new JSONWrapper();
+        wrapper.Write(path, progress);
+        var read = wrapper.Read<PlayerProgressData>(path);
+        var untyped = (PlayerProgressData)wrapper.Read(path, typeof(PlayerProgressData));
 
-            Assert.Equal(4, read.TotalStars);
-            Assert.True(read.MissionProgressDatas.Single().SecondStarUnlocked);
-            Assert.Equal("Parking", untyped.MissionProgressDatas.Single().ID);
-        }
+        Assert.Equal(4, read.TotalStars);
+        Assert.True(read.MissionProgressDatas.Single().SecondStarUnlocked);
+        Assert.Equal("Parking", untyped.MissionProgressDatas.Single().ID);
         File.Delete(path);
 
         var none = new NullWrapper();
@@ -114,15 +122,8 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void ItemEditorDataReader_SavesLoadsAndDeletesDatFiles()
+    public void ItemEditorDataReader_WritesAndReadsTextFiles()
     {
-        ItemEditorDataReader.SaveObject(new PlayerProgressData { TotalStars = 9 }, "readerTest");
-
-        Assert.Equal(9, ItemEditorDataReader.LoadObject<PlayerProgressData>("readerTest").TotalStars);
-
-        ItemEditorDataReader.DeleteData("readerTest");
-        Assert.Null(ItemEditorDataReader.LoadObject<PlayerProgressData>("readerTest"));
-
         ItemEditorDataReader.StringToFile("text", "readerTest", Application.persistentDataPath, "txt");
         Assert.Equal("text", ItemEditorDataReader.FileToString("readerTest", Application.persistentDataPath, "txt"));
         File.Delete(Path.Combine(Application.persistentDataPath, "readerTest.txt"));

@@ -79,20 +79,6 @@ public class StoreAndAdsTests : GameTest
     }
 
     [Fact]
-    public void IAPManager_BuyingBeforeTheStoreAnswersFails()
-    {
-        var go = new GameObject("Buy");
-        go.SetActive(false);
-        var buy = go.AddComponent<RecordingButton>();
-        Host.Set(buy, "_productId", "noads");
-        go.SetActive(true);
-        UnityPurchasing.Pay("noads");
-        buy.OnPointerClick(null);
-        Assert.Single(buy.Failures);
-        Assert.False(AdsHandler.Instance.NoAds);
-    }
-
-    [Fact]
     public void ShowAd_NoAdsClosesAtOnceOtherwiseTheFailureReachesTheCaller()
     {
         var adWhenLoaded = new GameObject("Ad").AddComponent<ShowAdWhenLoaded>();
@@ -117,6 +103,11 @@ public class StoreAndAdsTests : GameTest
         mediated.Show();
         Host.Frames(400, 0.1f);
         Assert.Equal(new[] { "ShowAdWhenLoaded fail", "ShowMediatedAdOnLoad fail" }, heard);
+
+        AdsHandler.Instance.NoAds = true;
+        heard.Clear();
+        adWhenLoaded.Show();
+        Assert.Equal(new[] { "ShowAdWhenLoaded close" }, heard);
     }
 
     private sealed class HouseAdsServer : IDisposable

@@ -11,8 +11,8 @@ namespace UnityStandardAssets.CrossPlatformInput
     /// </summary>
     public static class CrossPlatformInputManager
     {
-        private static Dictionary<string, VirtualAxis> s_Axes = new Dictionary<string, VirtualAxis>();
-        private static Dictionary<string, VirtualButton> s_Buttons = new Dictionary<string, VirtualButton>();
+        private static Dictionary<string, VirtualAxis> _axes = new Dictionary<string, VirtualAxis>();
+        private static Dictionary<string, VirtualButton> _buttons = new Dictionary<string, VirtualButton>();
 
         public static float GetAxis(string name)
         {
@@ -101,10 +101,10 @@ namespace UnityStandardAssets.CrossPlatformInput
         private static VirtualAxis Axis(string name)
         {
             VirtualAxis axis;
-            if (!s_Axes.TryGetValue(name, out axis))
+            if (!_axes.TryGetValue(name, out axis))
             {
                 axis = new VirtualAxis();
-                s_Axes.Add(name, axis);
+                _axes.Add(name, axis);
             }
             return axis;
         }
@@ -112,34 +112,38 @@ namespace UnityStandardAssets.CrossPlatformInput
         private static VirtualButton Button(string name)
         {
             VirtualButton button;
-            if (!s_Buttons.TryGetValue(name, out button))
+            if (!_buttons.TryGetValue(name, out button))
             {
                 button = new VirtualButton();
-                s_Buttons.Add(name, button);
+                _buttons.Add(name, button);
             }
             return button;
         }
 
         public class VirtualAxis
         {
-            private float m_Value;
+            private float _value;
 
             public void Update(float value)
             {
-                m_Value = value;
+                _value = value;
             }
 
             public float GetValue
             {
-                get { return m_Value; }
+                get { return _value; }
             }
         }
 
+        /// <summary>
+        /// Held from a press to its release. The press and the release are each seen, as down and
+        /// as up, in the frame after the one they came in.
+        /// </summary>
         private class VirtualButton
         {
-            private int m_LastPressedFrame = -5;
-            private int m_ReleasedFrame = -5;
-            private bool m_Pressed;
+            private bool _held;
+            private int? _pressFrame;
+            private int? _releaseFrame;
 
             public bool Active = true;
             public string DisplayName;
@@ -148,33 +152,34 @@ namespace UnityStandardAssets.CrossPlatformInput
 
             public void Pressed()
             {
-                if (m_Pressed)
+                // A press while held is not a new press.
+                if (_held)
                 {
                     return;
                 }
-                m_Pressed = true;
-                m_LastPressedFrame = Time.frameCount;
+                _held = true;
+                _pressFrame = Time.frameCount;
             }
 
             public void Released()
             {
-                m_Pressed = false;
-                m_ReleasedFrame = Time.frameCount;
+                _held = false;
+                _releaseFrame = Time.frameCount;
             }
 
             public bool GetButton
             {
-                get { return m_Pressed; }
+                get { return _held; }
             }
 
             public bool GetButtonDown
             {
-                get { return m_LastPressedFrame - Time.frameCount == -1; }
+                get { return _pressFrame + 1 == Time.frameCount; }
             }
 
             public bool GetButtonUp
             {
-                get { return m_ReleasedFrame == Time.frameCount - 1; }
+                get { return _releaseFrame + 1 == Time.frameCount; }
             }
         }
     }

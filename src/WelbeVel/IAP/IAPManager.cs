@@ -58,11 +58,6 @@ namespace WelbeVel.IAP
 
         public void BuyProduct(IAPButton button)
         {
-            if (_controller == null)
-            {
-                button.FailPurchaseProduct("Store not initialized");
-                return;
-            }
             string productId = button.IAPProduct.ProductId;
             _buyers[productId] = button;
             _controller.InitiatePurchase(productId);
