@@ -74,7 +74,10 @@ public class BulldozerBonus : MonoBehaviour, IBonusObjectiveHandler {
 			uiText = UI.GetComponent<IDisplayTextSetter> ();
 		}
 
-		uiText.SetDisplay (Count + "/" + Max);
+		if (uiText != null)
+		{
+			uiText.SetDisplay (Count + "/" + Max);
+		}
 	}
 
 	void OnHit(GameObject col)
@@ -90,6 +93,9 @@ public class BulldozerBonus : MonoBehaviour, IBonusObjectiveHandler {
             }
 		}
 
-		uiText.SetDisplay (Count + "/" + Max);
+		if (uiText != null)
+		{
+			uiText.SetDisplay (Count + "/" + Max);
+		}
 	}
 }

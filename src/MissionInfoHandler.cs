@@ -143,13 +143,14 @@ public static class MissionInfoHandler
         }
 
         MissionData missionData = null;
-        // The loop keeps scanning after a match, so with duplicate names the last match is
-        // returned.
+        // With duplicate names the first match is returned, the one whose index
+        // GetMissionDataIndexByName gives.
         foreach (MissionData data in _missions)
         {
             if (data.MissionName == name)
             {
                 missionData = data;
+                break;
             }
         }
 

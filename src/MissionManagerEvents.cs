@@ -16,9 +16,9 @@ public class MissionManagerEvents : EventController
     public MissionObjectiveInitializedEvent OnObjectiveInitialize;
 
     /// <summary>
-    /// Subscriptions are made in Awake and removed in OnDisable.
+    /// Subscriptions are made in OnEnable and removed in OnDisable.
     /// </summary>
-    protected override void Awake()
+    protected override void OnEnable()
     {
         AddListener<MissionObjectiveInitializeEvent>(OnObjectiveInitializeEvent);
         AddListener<ObjectiveStateChangedEvent>(OnObjectiveStateChangedEvent);

@@ -83,6 +83,7 @@ public class Timer : MonoBehaviour, ITimer {
         }
 
         _count = 0;
+        _isCounting = false;
         StateChanged(TimerState.Completed);
     }
 

@@ -186,6 +186,8 @@ public class MissionTests : GameTest
         var manager = NewManager(0f);
         var objectives = new[] { NewObjective<TestObjective>("A", 7), NewObjective<TestObjective>("B", 1), NewObjective<TestObjective>("C", 4) };
         Host.Frames(3);
+        manager.gameObject.SetActive(false);
+        manager.gameObject.SetActive(true);
 
         objectives[1].Complete();
 
@@ -355,6 +357,8 @@ public class MissionTests : GameTest
         Host.Frames(2, 1f);
         Assert.Equal(TimerState.Completed, states[2]);
         Assert.Equal(1, parked);
+        timer.StartTimer();
+        Assert.Equal(new[] { TimerState.Started, TimerState.Counting }, states.Skip(3));
 
         park.StartTimer();
         Host.Frames(2, 1f);
@@ -363,7 +367,7 @@ public class MissionTests : GameTest
         Assert.Equal(1, parked);
         Assert.Equal(0, park.count);
         timer.StopTimer();
-        Assert.Equal(TimerState.Stopted, states[3]);
+        Assert.Equal(TimerState.Stopted, states.Last());
     }
 
     [Fact]
@@ -489,6 +493,23 @@ public class MissionTests : GameTest
         var result = Assert.Single(shown);
         Assert.Equal(bonusData.Name, result.Title);
         Assert.Equal(expected, new[] { result.ShowObjective1Star, result.ShowObjective2Star, result.ShowObjective3Star });
+    }
+
+    [Fact]
+    public void BulldozerBonus_WithoutAUICountsTheHitsAndFinishes()
+    {
+        var targets = new GameObject("Targets");
+        new GameObject("Target").transform.SetParent(targets.transform);
+        var go = Inactive("Bonus");
+        var bulldozer = go.AddComponent<BulldozerBonus>();
+        bulldozer.DestroyablesRoot = targets.transform;
+        int finished = 0;
+        bulldozer.FinishHandler += () => finished++;
+        go.SetActive(true);
+        Host.Frame();
+
+        targets.transform.GetChild(0).gameObject.SendMessage("OnCollisionEnter", Hit("Player"));
+        Assert.Equal(1, finished);
     }
 
     [Fact]
