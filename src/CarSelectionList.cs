@@ -112,9 +112,15 @@ public class CarSelectionList : GenericContainerBase<UnityEngine.GameObject>
             }
         }
         // Previews the used skin and sets resetSkinIndex before the button handlers are attached.
-        OnSelectedChanged(_selectedSkinButton);
+        if (_selectedSkinButton != null)
+        {
+            OnSelectedChanged(_selectedSkinButton);
+        }
         foreach (var btn in Buttons)
         {
+            // Refresh re-runs this while enabled, so an earlier subscription is dropped first.
+            btn.OnSelected -= OnSelectedChanged;
+            btn.OnUsed -= OnUsedChanged;
             btn.OnSelected += OnSelectedChanged;
             btn.OnUsed += OnUsedChanged;
         }
@@ -192,7 +198,7 @@ public class CarSelectionList : GenericContainerBase<UnityEngine.GameObject>
             _selectedSkinButton = btn;
             resetSkinIndex = btn.ID;
         }
-        else
+        else if (_selectedSkinButton != null)
         {
             resetSkinIndex = _selectedSkinButton.ID;
         }
@@ -231,7 +237,7 @@ public class CarSelectionList : GenericContainerBase<UnityEngine.GameObject>
             }
         }
 
-        if (SkinNotOwnedLabel != null)
+        if (SkinNotOwnedLabel != null && _selectedSkinButton != null)
         {
             SkinNotOwnedLabel.enabled = !CheckOwned(_selectedSkinButton.ID);
         }

@@ -62,7 +62,6 @@ public class SelfRighting : MonoBehaviour
         else if (currentAngle.x < (360 - minAngle) && currentAngle.x > 180)
         {
             Vector3 forcePos = transform.TransformPoint(offset * Vector3.up);
-            body.AddForceAtPosition(force * Vector3.up, forcePos);
             float realforce = force * ((360 - currentAngle.x - minAngle) / (maxForceAngle - minAngle));
             body.AddForceAtPosition(realforce * Vector3.up, forcePos);
         }

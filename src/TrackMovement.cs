@@ -35,14 +35,14 @@ public class TrackMovement : MonoBehaviour {
         }
         if(sandPickup)
         {
-            // On sand the blend rises with forward speed: speed 2 and sandPickupSpeed 0.5 fill it
-            // in 1 s. Off sand it falls toward 0 at the same rate.
-            sandPickupCurrent += desiredBackwardSpeed * sandPickupSpeed * Time.deltaTime;
+            // On sand the blend rises with speed either way: speed 2 and sandPickupSpeed 0.5 fill
+            // it in 1 s. Off sand it falls toward 0 at the same rate.
+            sandPickupCurrent += Mathf.Abs(desiredBackwardSpeed) * sandPickupSpeed * Time.deltaTime;
             sandPickupCurrent = Mathf.Min(1, sandPickupCurrent);
         }
         else
         {
-            sandPickupCurrent -= desiredBackwardSpeed * sandPickupSpeed * Time.deltaTime;
+            sandPickupCurrent -= Mathf.Abs(desiredBackwardSpeed) * sandPickupSpeed * Time.deltaTime;
             sandPickupCurrent = Mathf.Max(0, sandPickupCurrent);
         }
 

@@ -55,10 +55,12 @@ public class WheelSpinner : MonoBehaviour
             return;
         }
 
+        counter++;
         for (int i = 0; i < child.childCount; i++)
         {
             FindWheels(child.GetChild(i));
         }
+        counter--;
     }
 
     int counter = 0;

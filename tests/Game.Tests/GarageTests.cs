@@ -117,6 +117,21 @@ public class GarageTests : GameTest
     }
 
     [Fact]
+    public void CarSelectionList_SwitchesVehiclesWhenTheSaveMarksNoSkinUsed()
+    {
+        SaveSystem.Init();
+        SaveSystem.GetSkinByID("Default").IsUsed = false;
+        SaveSystem.Save();
+        Garage();
+        Assert.Equal("Excavator", _garage.VehicleNameLabel.text);
+
+        _buttons[1].Select();
+        _garage.Next();
+        Assert.Equal("Bulldozer", _garage.VehicleNameLabel.text);
+        Assert.True(_buttons[1].LockedIcon.activeSelf);
+    }
+
+    [Fact]
     public void SkinModifier_PutsOnTheSavedSkinInAMission()
     {
         var plain = new Material();

@@ -131,6 +131,13 @@ public class VehicleVisualsTests : GameTest
         wheel.physicMaterial = new PhysicMaterial();
         Host.Frame(0.1f);
         Assert.Equal(0.9f, renderer.material.GetFloat("_Blend"), 3);
+
+        body.velocity = new Vector3(0, 0, -2);
+        Host.Frame(0.1f);
+        Assert.Equal(0.8f, renderer.material.GetFloat("_Blend"), 3);
+        wheel.physicMaterial = movement.sandPickupMaterial;
+        Host.Frame(0.1f);
+        Assert.Equal(0.9f, renderer.material.GetFloat("_Blend"), 3);
     }
 
     [Fact]
