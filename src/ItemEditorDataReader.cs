@@ -1,6 +1,7 @@
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
+using WelbeVel.Data.Common;
 
 public class ItemEditorDataReader
 {
@@ -12,9 +13,10 @@ public class ItemEditorDataReader
     {
         BinaryFormatter bf = new BinaryFormatter();
         //Application.persistentDataPath is a string, so if you wanted you can put that into debug.log if you want to know where save games are located
-        FileStream stream = File.Create(Application.persistentDataPath + "/" + fileName + ".dat"); //you can call it anything you want
-        bf.Serialize(stream, obj);
-        stream.Close();
+        using (FileStream stream = File.Create(Application.persistentDataPath + "/" + fileName + ".dat")) //you can call it anything you want
+        {
+            bf.Serialize(stream, obj);
+        }
     }
 
     public static void StringToFile(string text, string name, string path, string extention)
@@ -34,9 +36,11 @@ public class ItemEditorDataReader
         if (File.Exists(Application.persistentDataPath + "/" + fileName + ".dat"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream stream = File.Open(Application.persistentDataPath + "/" + fileName + ".dat", FileMode.Open);
-            loadedObject = (T)bf.Deserialize(stream);
-            stream.Close();
+            bf.Binder = new VersionDeserializationBinder();
+            using (FileStream stream = File.Open(Application.persistentDataPath + "/" + fileName + ".dat", FileMode.Open))
+            {
+                loadedObject = (T)bf.Deserialize(stream);
+            }
         }
 
         if (loadedObject == null)

@@ -120,12 +120,11 @@ public class MissionDescriptionView : MonoBehaviour {
 	/// </summary>
 	/// <param name="data">Data.</param>
 	public void UpdateData(object data) {
-		// Anything other than a MissionData becomes null. While _data is still null too, such a
-		// call changes nothing.
+		// Anything other than a MissionData becomes null, and such a call changes nothing.
 		var newData = data as MissionData;
-		// Value comparison: an equal copy, or one differing only in IsUnlocked or icons, neither
-		// refreshes nor sets the current mission again.
-		if(_data != newData) {
+		// Value comparison: an equal copy, or one differing only in icons, neither refreshes nor
+		// sets the current mission again; a change of IsUnlocked refreshes the lock overlay.
+		if(newData != null && (_data != newData || _data.IsUnlocked != newData.IsUnlocked)) {
 			_data = newData;
 			Refresh();
             // Runs after Refresh, so the labels already show the mission being made current.

@@ -13,12 +13,11 @@ public class RandomGOPicker : MonoBehaviour
     }
 
     /// <summary>
-    /// Replaces the first child of Root with a randomly chosen body. Example: 3 bodies and
-    /// Random.value 0.7 select index 2.
+    /// Replaces the first child of Root with a randomly chosen body, each body equally likely.
     /// </summary>
     void Init()
     {
-        if (Root == null || Bodies == null)
+        if (Root == null || Bodies == null || Bodies.Length == 0)
             return;
 
         if(Root.childCount > 0)
@@ -28,7 +27,7 @@ public class RandomGOPicker : MonoBehaviour
         }
         
         // instantiate new one
-        GameObject go = Instantiate(Bodies[Mathf.FloorToInt(UnityEngine.Random.value * Bodies.Length)]);
+        GameObject go = Instantiate(Bodies[UnityEngine.Random.Range(0, Bodies.Length)]);
         go.transform.rotation = Root.transform.rotation * Quaternion.Euler(0, 0, -3);
         go.transform.position = Root.transform.position + PosOffset;
         // Rotation, position and scale are set in world space before parenting, so SetParent keeps

@@ -63,14 +63,14 @@ public class SaveSystemSettings : ScriptableObject
         Debug.Log("Missions Count : " + data.MissionProgressDatas.Length);
         Debug.Log("Skins Count : " + data.SkinProgressData.Length);
 
-        Debug.Log("Get Missions/n---------------------------------");
+        Debug.Log("Get Missions\n---------------------------------");
         foreach(MissionProgressData mission in data.MissionProgressDatas)
         {
             Debug.Log("ID: " + mission.ID);
             Debug.Log("IsUnlocked: " + mission.IsUnlocked);
         }
 
-        Debug.Log("Get Skins/n---------------------------------");
+        Debug.Log("Get Skins\n---------------------------------");
         foreach(SkinProgressData skin in data.SkinProgressData)
         {
             Debug.Log("ID: " + skin.ID);
@@ -78,7 +78,7 @@ public class SaveSystemSettings : ScriptableObject
             Debug.Log("IsUsed: " + skin.IsUsed);
         }
 
-        Debug.Log("Get Misc/n---------------------------------");
+        Debug.Log("Get Misc\n---------------------------------");
         Debug.Log("Stars: " + data.TotalStars);
     }
 

@@ -27,11 +27,7 @@ public class TestEvents : EventController {
     {
         base.OnEnable();
 
-    }
-
-    void Start()
-    {
-        // Listeners are added only in Start, once for this object, and removed in OnDisable.
+        // Listeners are added on each enable and removed in OnDisable.
         if (ListenEvents)
         {
             this.AddListener<ForkLiftAtBeginEvent>(OnForkIsAtBegin);

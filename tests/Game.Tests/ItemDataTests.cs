@@ -61,8 +61,11 @@ public class ItemDataTests : GameTest
         Assert.Equal(0f, DataRetriever.GetScrap());
         DataRetriever.SetScrap(25f);
         Assert.Equal(25f, DataRetriever.GetScrap());
+        byte[] saved = ResourceDatabase.GetPlayerSaveData();
         ResourceDatabase.SetPlayerSaveData(Encoding.UTF8.GetBytes("{\"playerProfile\":{\"scrap\":\"7\"}}"));
         Assert.Equal(7f, DataRetriever.GetScrap());
+        ResourceDatabase.SetPlayerSaveData(saved);
+        Assert.Equal(25f, DataRetriever.GetScrap());
     }
 
     [Fact]
@@ -75,6 +78,10 @@ public class ItemDataTests : GameTest
         Assert.Equal(9, query.Result().Count());
         Assert.Contains("Barrier 1", query.WhereExists("icon").Result().Cast<JProperty>().Where(p => p.Name == "name").Select(p => p.Value.ToString()));
         Assert.Empty(query.WhereExists("price", "icon").Result());
+
+        // An element without the named child, as a new item's empty list, is skipped.
+        var partial = new Query(JArray.Parse("[{'p':{'t':[{'name':'Class','value':'A'}]}},{'p':{'t':[]}}]"));
+        Assert.Single(partial.Where("Class", "name", "A", "p", "t").Result());
     }
 
     [Theory]

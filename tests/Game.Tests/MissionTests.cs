@@ -405,6 +405,8 @@ public class MissionTests : GameTest
         Assert.True(card.LockedImage.activeSelf);
         card.UpdateData(missions[0]);
         Assert.False(card.LockedImage.activeSelf);
+        card.UpdateData(null);
+        Assert.Equal(missions[0].MissionDescription, card.MissionDescriptionLabel.text);
 
         var collect = card.gameObject.AddComponent<CollectMissionDescription>();
         var described = new List<string>();

@@ -96,7 +96,7 @@ public class SaveTests : GameTest
         string output = run.StandardOutput.ReadToEnd();
         run.WaitForExit();
 
-        Assert.Equal(new[] { "4 Parking", "9", "True" }, output.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries));
+        Assert.Equal(new[] { "4 Parking", "True", "True", "9", "True" }, output.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries));
     }
 
     [Fact]

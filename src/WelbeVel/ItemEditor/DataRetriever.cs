@@ -144,8 +144,9 @@ namespace WelbeVel.ItemEditor
 
         public static float GetDurability(JToken item, int level)
         {
-            // The entry name is built from the level, so level 3 looks up "DurabilityL3".
-            float.TryParse(item["properties"]["numbers"].SingleOrDefault(x => x["name"].ToString() == "DurabilityL" + level)["value"].ToString(), out returnValue);
+            // The entry name is built from the level, so level 3 looks up "DurabilityL3"; a level
+            // with no entry yields 0.
+            float.TryParse(item["properties"]["numbers"].SingleOrDefault(x => x["name"].ToString() == "DurabilityL" + level)?["value"].ToString(), out returnValue);
             return returnValue;
         }
 

@@ -106,7 +106,8 @@ namespace WelbeVel.ItemEditor {
 
 		/// <summary>
 		/// Looks up the one child whose propertyName field equals property and compares its "value"
-		/// as a string. SingleOrDefault throws if that name occurs more than once in the array.
+		/// as a string; an element without such a child is skipped. SingleOrDefault throws if that
+		/// name occurs more than once in the array.
 		/// </summary>
 		public Query Where(string property, string propertyName, string value, string inObject = "", string inSecondObject = "", IEnumerable<JToken> customCollection = null) {
 			bool hasPath = inObject != String.Empty;
@@ -126,10 +127,10 @@ namespace WelbeVel.ItemEditor {
 			IEnumerable<JToken> filtered = from jtoken in @from
 										   where hasPath ? 
 																 (hasSecondPath ?
-																  (jtoken[inObject][inSecondObject].SingleOrDefault(x => x[propertyName].ToString() == property)["value"].ToString() == value) //second token.. i know it suck the syntax
+																  (jtoken[inObject][inSecondObject].SingleOrDefault(x => x[propertyName].ToString() == property)?["value"].ToString() == value) //second token.. i know it suck the syntax
 																  :
-																 (jtoken[inObject].SingleOrDefault(x => x[propertyName].ToString() == property)["value"].ToString() == value)):
-																 (jtoken.SingleOrDefault(x => x[propertyName].ToString() == property)["value"].ToString() == value)
+																 (jtoken[inObject].SingleOrDefault(x => x[propertyName].ToString() == property)?["value"].ToString() == value)):
+																 (jtoken.SingleOrDefault(x => x[propertyName].ToString() == property)?["value"].ToString() == value)
 										   select jtoken;
 
 			result = filtered;

@@ -60,10 +60,9 @@ namespace WelbeVel.ItemEditor
         public static byte[] GetPlayerSaveData()
         {
 
-            // Returns the bytes of the loaded asset, not the current playerprofile, so changes
-            // from SetPlayerSaveData or SetScrap are not included. Init must already have run,
-            // since this does not call it.
-            return playerprofilePage.bytes;
+            // Returns the current playerprofile, so changes from SetPlayerSaveData or SetScrap are
+            // included. Init must already have run, since this does not call it.
+            return Encoding.UTF8.GetBytes(playerprofile.ToString());
         }
 
         public static void SetPlayerSaveData(byte[] saveData)

@@ -20,10 +20,13 @@ namespace WelbeVel.Data.Common
                 // The following line of code returns the type.
                 typeToDeserialize = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
 
-                return typeToDeserialize;
+                if (typeToDeserialize != null)
+                    return typeToDeserialize;
             }
 
-            return null;
+            // Only the game's own types are read back: any other type in the file is refused
+            // rather than left to the formatter, which would load whatever the file names.
+            throw new SerializationException("Type not allowed in a save file: " + typeName);
         }
     }
 

@@ -79,11 +79,11 @@ namespace WelbeVel.Effects.Impl
                 return;
             }
 
-            // The transform is moved after Play starts, so particles already emitted in world
-            // space may appear at the old position for that frame.
-            _effect.Play();
+            // The transform is moved before Play starts, so the first particles are emitted at the
+            // new place.
             transform.position = position;
             transform.rotation = rotation;
+            _effect.Play();
             _isPlaying = true;
         }
 

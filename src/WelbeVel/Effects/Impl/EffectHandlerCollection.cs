@@ -46,29 +46,21 @@ namespace WelbeVel.Effects.Impl
             SetDebug(debugState);
         }
 
-        /// <summary>
-        /// ContainsKey runs before CheckState, so calling this before Instantiation throws instead
-        /// of logging.
-        /// </summary>
         public void Add(int id, IEffectHandler effectHandler)
         {
+            if (!CheckState())
+            {
+                return;
+            }
             // Duplicate ids are rejected and the first handler stays registered.
             if (_effectHandlers.ContainsKey(id))
             {
                 DebugLog("The provided id is already known, please use a different id");
                 return;
             }
-            if (!CheckState())
-            {
-                return;
-            }
             _effectHandlers.Add(id, effectHandler);
         }
 
-        /// <summary>
-        /// CheckID also runs before CheckState, so every per-id method throws when Instantiation
-        /// has not been called.
-        /// </summary>
         public void Remove(int id)
         {
             if (!CheckID(id))
@@ -250,6 +242,10 @@ namespace WelbeVel.Effects.Impl
 
         protected bool CheckID(int id)
         {
+            if (!CheckState())
+            {
+                return false;
+            }
             if (!_effectHandlers.ContainsKey(id))
             {
                 DebugLog("The provided id is not known, are you sure this id is added?");

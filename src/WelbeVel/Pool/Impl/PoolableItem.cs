@@ -42,6 +42,7 @@ namespace WelbeVel.Pool.Impl
         public virtual void Disable()
         {
             gameObject.SetActive(false);
+            _isEnabled = false;
         }
 
         public virtual void Ready()
