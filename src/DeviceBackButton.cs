@@ -62,6 +62,7 @@ public class DeviceBackButton : MonoBehaviour
         // Disable directly.
         if (!enable)
         {
+            CancelInvoke("DelayedEnable");
             _isEnabled = false;
         }
     }

@@ -77,7 +77,8 @@ public class ShowAdWhenLoaded : MonoBehaviour, IShowAd {
 
         // Set before OnClose, so a failed show raises only the fail event and not the close event.
         error = true;
-        _onFailCallBack();
+        if (_onFailCallBack != null)
+            _onFailCallBack();
         OnClose();
     }
 

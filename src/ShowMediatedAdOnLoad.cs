@@ -119,7 +119,8 @@ public class ShowMediatedAdOnLoad : MonoBehaviour, IShowAd {
 
         // Set before OnClose, so a failure raises only the fail event.
         error = true;
-        _onFailCallBack();
+        if (_onFailCallBack != null)
+            _onFailCallBack();
 
         OnClose();
     }
@@ -136,15 +137,23 @@ public class ShowMediatedAdOnLoad : MonoBehaviour, IShowAd {
                 break;
 
             case AdType.UnityAds:
+                AdsHandler.Instance.onContinue = null;
+                AdsHandler.Instance.handleFailed = null;
                 break;
 
             case AdType.InHouse:
+                AdsHandler.Instance.onContinue = null;
+                AdsHandler.Instance.handleFailed = null;
                 break;
 
             case AdType.FaceBook:
                 break;
 
             case AdType.PageAd:
+                break;
+            case AdType.Pelrilia:
+                AdsHandler.Instance.onContinue = null;
+                AdsHandler.Instance.handleFailed = null;
                 break;
             default:
                 break;  
@@ -202,7 +211,8 @@ public class ShowMediatedAdOnLoad : MonoBehaviour, IShowAd {
     {
         // Raises the close event directly. Unlike OnClose, it skips the error check and leaves the
         // timer running.
-        _onCloseCallBack.Invoke();
+        if (_onCloseCallBack != null)
+            _onCloseCallBack.Invoke();
     }
     #endregion
 }

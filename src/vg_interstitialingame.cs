@@ -103,6 +103,7 @@ public class vg_interstitialingame : MonoBehaviour
 
         WWW www = new WWW(houseadslink + "/loadbanneringame.php?load=" + start + "&bid=" + vg_interstitial.GBundleId + "&deviceid=" + SystemInfo.deviceUniqueIdentifier);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error)) yield break;
         XmlDocument d = new XmlDocument();
         d.XmlResolver = null;
         d.LoadXml(www.text);

@@ -131,5 +131,10 @@ namespace UnityEngine
         {
             Host.AddInvoke(this, methodName, time, repeatRate);
         }
+
+        public void CancelInvoke(string methodName)
+        {
+            Host.CancelInvoke(this, methodName);
+        }
     }
 }

@@ -44,6 +44,12 @@ namespace UnityEngine
             get { return Encoding.UTF8.GetString(bytes); }
         }
 
+        /// <summary>The failure's message once a failed request is done; null otherwise.</summary>
+        public string error
+        {
+            get { return isDone && request.IsFaulted ? request.Exception.GetBaseException().Message : null; }
+        }
+
         /// <summary>
         /// Gives the texture the size of the downloaded PNG image; its pixels stay blank, as
         /// nothing is rendered.

@@ -67,6 +67,23 @@ public class AudioTests : GameTest
 
         manager.StopMusic();
         Assert.False(music.isPlaying);
+        manager.PlayMusic(song, 0.5f);
+        Assert.True(music.isPlaying);
+        Assert.Equal(0.5f, music.volume);
+    }
+
+    [Fact]
+    public void AudioManager_PlaysWithoutAMixerOrAGroupNamedLikeTheSoundType()
+    {
+        var manager = NewManager(null);
+        var bang = new AudioClip { name = "bang" };
+        manager.PlayOneShot(bang);
+        Assert.Single(manager.GetAudioSources(SoundType.FX).OneShots);
+
+        manager.MasterMixer = new AudioMixer(new[] { "Master/FX" }, Names);
+        manager.PlayOneShot(bang, 1, SoundType.UI);
+        Assert.Null(manager.GetAudioSources(SoundType.UI).outputAudioMixerGroup);
+        Assert.Single(manager.GetAudioSources(SoundType.UI).OneShots);
     }
 
     [Fact]

@@ -203,6 +203,22 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void SceneLoadInfoSequence_DoesNotLoadAgainAnAdditiveSceneThatIsLoadedAndNotToBeReloaded()
+    {
+        Host.BuildScenes.AddRange(new[] { "Init", "UISetup", "Dumping" });
+        var loaded = new List<string>();
+        SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.name);
+        MissionInfoHandler.SetCurrentMission("Dumping");
+        var mission = ScriptableObject.CreateInstance<SceneType>();
+        Host.Set(mission, "_type", "Mission");
+        var sequence = ScriptableObject.CreateInstance<SceneLoadInfoSequence>();
+        sequence.Loadorder.AddRange(new[] { mission, mission });
+
+        sequence.Load(new SceneLoader());
+        Assert.Equal(new[] { "Dumping" }, loaded);
+    }
+
+    [Fact]
     public void LoadingText_AnimatesItsDotsAndHidesTheIcon()
     {
         var screen = new GameObject("LoadingScreen");

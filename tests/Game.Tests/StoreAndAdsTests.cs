@@ -110,6 +110,25 @@ public class StoreAndAdsTests : GameTest
         Assert.Equal(new[] { "ShowAdWhenLoaded close" }, heard);
     }
 
+    [Fact]
+    public void ShowAd_AFailureWithNoFailListenerDetachesTheHandlersAndStopsTheTimeout()
+    {
+        var adWhenLoaded = new GameObject("Ad").AddComponent<ShowAdWhenLoaded>();
+        var mediated = new GameObject("Mediated").AddComponent<ShowMediatedAdOnLoad>();
+        mediated.timeoutLength = 5f;
+        int closed = 0;
+        adWhenLoaded.OnCloseCallBack += () => closed++;
+        mediated.OnCloseCallBack += () => closed++;
+
+        adWhenLoaded.Show();
+        Host.Frame();
+        Assert.Null(AdsHandler.Instance.handleFailed);
+        mediated.Show();
+        Host.Frames(100, 0.1f);
+        Assert.Null(AdsHandler.Instance.handleFailed);
+        Assert.Equal(0, closed);
+    }
+
     private sealed class HouseAdsServer : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();

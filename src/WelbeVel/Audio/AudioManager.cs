@@ -64,7 +64,7 @@ namespace WelbeVel.Audio
             audioSource.bypassReverbZones = true;
             audioSource.bypassListenerEffects = true;
             audioSource.spatialBlend = 0;
-            audioSource.outputAudioMixerGroup = MasterMixer.FindMatchingGroups(name)[0];
+            audioSource.outputAudioMixerGroup = MasterMixer != null ? MasterMixer.FindMatchingGroups(name).FirstOrDefault() : null;
 
             return audioSource;
         }
@@ -142,7 +142,7 @@ namespace WelbeVel.Audio
         public void PlayMusic(AudioClip clip, float volume = 1)
         {
             var src = GetAudioSources(SoundType.Music);
-            if(src.clip == clip) return;
+            if(src.clip == clip && src.isPlaying) return;
             src.volume = volume;
             src.clip = clip;
             src.loop = true;

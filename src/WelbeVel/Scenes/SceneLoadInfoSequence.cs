@@ -67,14 +67,17 @@ namespace WelbeVel.Scenes
                 if (sceneInfo != null)
                 {
                     // An already-loaded scene is unloaded first only if it asks to be reloaded.
-                    // Otherwise it is loaded again without unloading.
+                    // Otherwise it is kept as it is and not loaded a second time.
                     if (sceneInfo.IsLoaded && sceneInfo.ShouldReload)
                     {
                         sceneLoader.UnloadScene(sceneInfo.SceneName);
                         sceneInfo.SetIsLoaded(false);
                     }
 
-                    sceneLoader.LoadScene(sceneInfo.SceneName, sceneInfo.LoadMode);
+                    if (!sceneInfo.IsLoaded)
+                    {
+                        sceneLoader.LoadScene(sceneInfo.SceneName, sceneInfo.LoadMode);
+                    }
                     sceneInfo.SetIsLoaded(true);
 
                     if (_loadedScenes != null)

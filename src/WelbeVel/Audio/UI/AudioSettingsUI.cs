@@ -27,6 +27,8 @@ namespace WelbeVel.Audio.UI
 					audioSlider.Slider.value = Singleton<AudioManager>.Instance.GetVolume(audioSlider.SoundType);
 					// Copied each iteration so every listener keeps its own slider index.
 					int tempIndex = i;
+					// The listener from an earlier enable goes first, so each change runs the handler once.
+					audioSlider.Slider.onValueChanged.RemoveAllListeners();
 					audioSlider.Slider.onValueChanged.AddListener(delegate(float v)
 					{
 						this.OnValueChanged(i, tempIndex);
