@@ -100,7 +100,7 @@ public class CraneController : VehicleAnimationController
 		if (audioSettings.AudioSource == null) {
 			GameObject g = new GameObject (name);
 			g.transform.parent = this.transform;
-			g.transform.position = Vector3.zero;
+			g.transform.localPosition = Vector3.zero;
 			audioSettings.AudioSource = g.AddComponent<AudioSource> ();
 			// Fully 3D, so the motor sound is positioned at the crane.
 			audioSettings.AudioSource.spatialBlend = 1;

@@ -39,9 +39,11 @@ public class CraneHook : MonoBehaviour
             RayCastCraneObjective();
         }
 
-        // Refreshed after the cast, so the very first cast uses the inspector-assigned
-        // SphereCollider.
-        SphereCollider = GetComponent<SphereCollider>();
+        // Looked up only when none was assigned in the inspector.
+        if (SphereCollider == null)
+        {
+            SphereCollider = GetComponent<SphereCollider>();
+        }
         
     }
 

@@ -65,7 +65,7 @@ public class DumpTarget : MonoBehaviour
         curSand += sand;
         if (SandMesh != null)
         {
-            SandMesh.localScale = new Vector3(SandMesh.localScale.x, Mathf.Clamp01(startScale + (endScale - startScale) * (curSand / TargetSandAmount)), SandMesh.localScale.z);
+            SandMesh.localScale = new Vector3(SandMesh.localScale.x, Mathf.Min(startScale + (endScale - startScale) * (curSand / TargetSandAmount), endScale), SandMesh.localScale.z);
         }
         if (OnDumpingSand != null)
         {

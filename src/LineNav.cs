@@ -125,7 +125,7 @@ public class LineNav : UnityEngine.MonoBehaviour
 
     void ShowPath()
     {
-        if (From == null && TargetPoint == null)
+        if (From == null || TargetPoint == null)
             return;
         if (TargetPoint == null)
             return;

@@ -63,8 +63,12 @@ public class ParkSpot : MissionObjective
     {
         if (other.tag == "Car")
         {
-            // Exit only resets the visuals and shows the text again; the timer keeps its state.
+            // Exit resets the visuals, shows the text again and stops the timer.
             NotParked();
+            if (timer != null)
+            {
+                timer.StopTimer();
+            }
         }
     }
 

@@ -22,7 +22,11 @@ public class Pickup : MonoBehaviour
 
     public void ReleaseObject()
     {
-        _objectHolding.transform.SetParent(null);
+        if (_objectHolding != null)
+        {
+            _objectHolding.transform.SetParent(null);
+            _objectHolding = null;
+        }
     }
 
     /// <summary>

@@ -91,7 +91,7 @@ public class TerrainModifier : MonoBehaviour, IBehaviourState {
             posYInTerrain = (int)(coord.z * hmHeight);
 
             //Out of bounds, just do nothing
-            if (posXInTerrain < 2 || posYInTerrain < 2 || posXInTerrain >= hmWidth - 2 || posYInTerrain >= hmHeight - 2) {
+            if (posXInTerrain < size / 2 || posYInTerrain < size / 2 || posXInTerrain - size / 2 + size > hmWidth || posYInTerrain - size / 2 + size > hmHeight) {
                 return;
             }
             if (!_isEnabled) return;
@@ -106,10 +106,9 @@ public class TerrainModifier : MonoBehaviour, IBehaviourState {
                     Debug.DrawRay(transform.position, Vector3.down, Color.red);
                 }
 
-                float currHeight = terr.terrainData.GetHeight(posXInTerrain, posYInTerrain);
-                // No digging this frame while the ray distance is at least the terrain height at
-                // this cell.
-                if (heightFromGround >= currHeight) return;
+                // No digging this frame unless the ray meets the allowed terrain closer than
+                // minHeight.
+                if (!hit || heightFromGround >= minHeight) return;
             }
 
             // Centres the patch on the object. For example, size 5 gives offset 2, covering cells

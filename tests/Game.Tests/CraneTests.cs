@@ -113,7 +113,10 @@ public class CraneTests : WorldTest
         var active = new List<bool>();
         CrossPlatformInputManager.GetNameCallBack("VehicleAction", names.Add);
         CrossPlatformInputManager.GetActiveCallBack("VehicleAction", active.Add);
+        controller.AudioSourceRope.clip = new AudioClip();
+        crane.transform.position = new Vector3(0, 0, 8);
         crane.SetActive(true);
+        Assert.Equal(crane.transform.position, controller.AudioSourceRope.AudioSource.transform.position);
 
         CrossPlatformInputManager.SetButtonDown("Throttle");
         Host.Frames(10, 0.1f);
@@ -143,6 +146,10 @@ public class CraneTests : WorldTest
     {
         var load = Load(new Vector3(0, 3.4f, 0));
         var hook = Hook(new Vector3(0, 5f, 0));
+        // The sphere set in the inspector is on a child, none on the hook itself.
+        Object.Destroy(hook.SphereCollider);
+        hook.SphereCollider = new GameObject("Ball").AddComponent<SphereCollider>();
+        hook.SphereCollider.transform.SetParent(hook.transform, false);
         var found = new List<CranePickupObject>();
         hook.OnCraneObjectiveHit += found.Add;
         Host.Frames(3);

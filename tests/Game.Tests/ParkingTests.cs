@@ -99,6 +99,11 @@ public class ParkingTests : WorldTest
         Stay(spot, car, 2.5f);
         Assert.Equal(Color.green, spotMaterial.GetColor("_Color"));
         Assert.NotEqual(MissionObjectiveState.Complete, spot.ObjectiveState);
+        spot.gameObject.SendMessage("OnTriggerExit", car);
+        Host.Frames(10, 0.1f);
+        Assert.NotEqual(MissionObjectiveState.Complete, spot.ObjectiveState);
+        Stay(spot, car, 2.5f);
+        Assert.NotEqual(MissionObjectiveState.Complete, spot.ObjectiveState);
         Stay(spot, car, 1f);
         Assert.Equal(MissionObjectiveState.Complete, spot.ObjectiveState);
     }

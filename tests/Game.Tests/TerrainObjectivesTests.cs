@@ -24,6 +24,10 @@ public class TerrainObjectivesTests : WorldTest
         var terrain = new GameObject("Terrain").AddComponent<Terrain>();
         terrain.tag = "TerrainObjective";
         terrain.terrainData = data;
+        // The terrain's collider, its top at the height map's 0.5 x 10.
+        var ground = terrain.gameObject.AddComponent<BoxCollider>();
+        ground.center = new Vector3(16, 2.5f, 16);
+        ground.size = new Vector3(32, 5, 32);
     }
 
     /// <summary>A brush of 3 x 3 full-weight cells at (10, 6, 20), over height-map cell (10, 20).</summary>
@@ -73,6 +77,37 @@ public class TerrainObjectivesTests : WorldTest
         Object.Destroy(go);
         Host.Frame();
         Assert.Equal(start, data.GetHeights(0, 0, 33, 33));
+    }
+
+    [Theory]
+    [InlineData(7f, false, true)]
+    [InlineData(9.5f, false, false)]
+    [InlineData(7f, true, false)]
+    public void TerrainModifier_WithTheHeightRequirementDigsOnlyWithinMinHeightOfTheTaggedTerrain(float y, bool overTruck, bool digs)
+    {
+        var modifier = Brush<TerrainModifier>(new GameObject("Brush"));
+        modifier.transform.position = new Vector3(10, y, 20);
+        modifier.HasHeightRequirement = true;
+        modifier.SetEnabledState(true);
+        if (overTruck) Body("Truck", new Vector3(10, 5.5f, 20));
+        Host.Frames(60);
+        Assert.Equal(digs ? 0.3f : 0.5f, Height(10, 20), 2);
+    }
+
+    [Theory]
+    [InlineData(2f, 0.5f)]
+    [InlineData(30f, 0.5f)]
+    [InlineData(3f, 0.3f)]
+    public void TerrainModifier_DigsOnlyWhereTheWholeBrushFitsTheHeightMap(float x, float height)
+    {
+        var go = new GameObject("Brush");
+        var modifier = Brush<TerrainModifier>(go);
+        go.GetComponent<BakedAlphaArray>().texRes = 7;
+        go.GetComponent<BakedAlphaArray>().alphaShapeFlat = Enumerable.Repeat(1f, 49).ToArray();
+        go.transform.position = new Vector3(x, 6, 20);
+        modifier.SetEnabledState(true);
+        Host.Frames(60);
+        Assert.Equal(height, Height((int)x, 20), 2);
     }
 
     [Theory]
@@ -138,7 +173,7 @@ public class TerrainObjectivesTests : WorldTest
         truck.SendMessage("OnTriggerEnter", bucketObject.GetComponent<Collider>());
         arm.localEulerAngles = new Vector3(openAngle, 0, 0);
         Host.Frames(30);
-        Assert.Equal(1f, target.SandMesh.localScale.y);
+        Assert.Equal(1.2f, target.SandMesh.localScale.y);
         Assert.Equal(Color.green, target.markerMesh.material.GetColor("_Color"));
         Assert.Equal(MissionObjectiveState.Complete, objective.ObjectiveState);
         Assert.Equal(0.3f, Height(10, 20), 2);
@@ -162,6 +197,26 @@ public class TerrainObjectivesTests : WorldTest
         arm.localEulerAngles = new Vector3(300, 0, 0);
         Host.Frames(120);
         Assert.Equal(0.5f, Height(10, 20), 2);
+    }
+
+    [Fact]
+    public void ExcavatorTerrainModifier_OpenedOverATruckLeavesTheGroundAlone()
+    {
+        var arm = new GameObject("Arm").transform;
+        arm.position = new Vector3(10, 6, 20);
+        arm.localEulerAngles = new Vector3(30, 0, 0);
+        var bucketObject = new GameObject("Bucket");
+        bucketObject.transform.SetParent(arm);
+        var bucket = Brush<ExcavatorTerrainModifier>(bucketObject);
+        bucket.terrainSubtractFactor = 0.1f;
+        bucket.SetEnabledState(true);
+        Host.Frames(60);
+        Assert.Equal(0.4f, Height(10, 20), 2);
+
+        bucket.ToggleInTruck(true, new GameObject("Truck").AddComponent<DumpTarget>());
+        arm.localEulerAngles = new Vector3(300, 0, 0);
+        Host.Frames(60);
+        Assert.Equal(0.4f, Height(10, 20), 2);
     }
 
     [Fact]
