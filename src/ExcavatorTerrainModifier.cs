@@ -204,11 +204,11 @@ public class ExcavatorTerrainModifier : TerrainModifier
 
         
 
-        // Over a truck, an open bucket moves 0.2 per physics step to the target, or what is left if
-        // less, so 5 units empty in 25 steps.
+        // Over a truck, an open bucket moves 0.2 per physics step to the target, so 5 units empty
+        // in 25 steps.
         if (bucketState == BucketState.BucketOpen && sandAmount > 0 && curTarget != null)
         {
-            float q = Mathf.Min(0.2f, sandAmount); 
+            float q = 0.2f; 
                
             sandAmount -= q;
             if (sandAmount <= 0)

@@ -180,6 +180,37 @@ public class TerrainObjectivesTests : WorldTest
     }
 
     [Fact]
+    public void DumpTarget_TwoFullExcavatorBucketsFillATruckOfTwiceTheirSize()
+    {
+        var arm = new GameObject("Arm").transform;
+        arm.position = new Vector3(10, 6, 20);
+        var bucketObject = new GameObject("Bucket");
+        bucketObject.transform.SetParent(arm);
+        var bucket = Brush<ExcavatorTerrainModifier>(bucketObject);
+        bucketObject.GetComponent<BakedAlphaArray>().texRes = 7;
+        bucketObject.GetComponent<BakedAlphaArray>().alphaShapeFlat = Enumerable.Repeat(1f, 49).ToArray();
+        var truck = new GameObject("TruckBed");
+        var target = truck.AddComponent<DumpTarget>();
+        target.SandMesh = new GameObject("Sand").transform;
+        target.markerMesh = truck.AddComponent<MeshRenderer>();
+        var objective = new GameObject("Objective").AddComponent<ExcavatorObjective>();
+        target.OnDumpTargetReached.AddListener(objective.Complete);
+        Host.Frame();
+        objective.SetObjectiveState(MissionObjectiveState.Active);
+        bucket.SetEnabledState(true);
+        truck.SendMessage("OnTriggerEnter", bucketObject.GetComponent<Collider>());
+
+        foreach (var state in new[] { MissionObjectiveState.Active, MissionObjectiveState.Complete })
+        {
+            arm.localEulerAngles = new Vector3(30, 0, 0);
+            Host.Frames(120);
+            arm.localEulerAngles = new Vector3(300, 0, 0);
+            Host.Frames(60);
+            Assert.Equal(state, objective.ObjectiveState);
+        }
+    }
+
+    [Fact]
     public void ExcavatorTerrainModifier_PoursTheSandBackOntoTheGroundOutsideATruck()
     {
         var arm = new GameObject("Arm").transform;
