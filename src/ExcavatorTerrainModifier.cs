@@ -177,7 +177,7 @@ public class ExcavatorTerrainModifier : TerrainModifier
         // 180 degrees and open above it.
         if (myBucketType == BucketType.Excavator)
         {
-            if (bucketState != BucketState.BucketClosed && base.transform.parent.localEulerAngles.x < 180f)
+            if (bucketState != BucketState.BucketClosed && transform.parent.localEulerAngles.x < 180f)
             {
                 OnBucketClose();
             }
@@ -191,12 +191,12 @@ public class ExcavatorTerrainModifier : TerrainModifier
         {
             // The loader counts as open only between 50 and 90 degrees inclusive, and as closed
             // outside that range.
-            if (bucketState != BucketState.BucketClosed && (base.transform.parent.localEulerAngles.x < 50f || base.transform.parent.localEulerAngles.x > 90f))
+            if (bucketState != BucketState.BucketClosed && (transform.parent.localEulerAngles.x < 50f || transform.parent.localEulerAngles.x > 90f))
             {
                 OnBucketClose();
             }
 
-            if (bucketState == BucketState.BucketClosed && base.transform.parent.localEulerAngles.x >= 50f && base.transform.parent.localEulerAngles.x <= 90f)
+            if (bucketState == BucketState.BucketClosed && transform.parent.localEulerAngles.x >= 50f && transform.parent.localEulerAngles.x <= 90f)
             {
                 OnBucketOpen();
             }
