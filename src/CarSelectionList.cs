@@ -228,9 +228,9 @@ public class CarSelectionList : GenericContainerBase<UnityEngine.GameObject>
         {
             // Ownership is re-checked on every vehicle switch, since skins that are not complete
             // packs depend on the shown vehicle.
-            bool isOwned = _skins[i] != null;
+            bool hasSkin = _skins[i] != null;
             SkinButton btn = Buttons[i];
-            if (isOwned && btn != null)
+            if (hasSkin && btn != null)
             {
                 var ownedState = CheckOwned(i);
                 btn.SetOwnedState(ownedState);
