@@ -23,8 +23,8 @@ public class TrackMovement : MonoBehaviour {
 
 	void Update () {
         // Local forward speed; moving forward scrolls the texture in the negative direction.
-        var desiredBackwardSpeed = rbTransform.InverseTransformDirection(rb.velocity).z;
-        xCurrent += -desiredBackwardSpeed * scrollSpeed * Time.deltaTime;
+        var forwardSpeed = rbTransform.InverseTransformDirection(rb.velocity).z;
+        xCurrent += -forwardSpeed * scrollSpeed * Time.deltaTime;
         sandPickup = false;
         for (int i = 0; i < wheels.Length; i++)
         {
@@ -37,12 +37,12 @@ public class TrackMovement : MonoBehaviour {
         {
             // On sand the blend rises with speed either way: speed 2 and sandPickupSpeed 0.5 fill
             // it in 1 s. Off sand it falls toward 0 at the same rate.
-            sandPickupCurrent += Mathf.Abs(desiredBackwardSpeed) * sandPickupSpeed * Time.deltaTime;
+            sandPickupCurrent += Mathf.Abs(forwardSpeed) * sandPickupSpeed * Time.deltaTime;
             sandPickupCurrent = Mathf.Min(1, sandPickupCurrent);
         }
         else
         {
-            sandPickupCurrent -= Mathf.Abs(desiredBackwardSpeed) * sandPickupSpeed * Time.deltaTime;
+            sandPickupCurrent -= Mathf.Abs(forwardSpeed) * sandPickupSpeed * Time.deltaTime;
             sandPickupCurrent = Mathf.Max(0, sandPickupCurrent);
         }
 
