@@ -148,8 +148,8 @@ namespace UnityStandardAssets.CrossPlatformInput
             // The centre is re-read on every press, so moving the joystick's transform is picked
             // up.
             startPos = transform.position;
-            var position3 = new Vector3(data.position.x - startPos.x, data.position.y - startPos.y);
-            stickMovement.position = Vector3.ClampMagnitude(new Vector3(position3.x, position3.y, position3.z), MovementRange) + startPos;
+            var newPos = new Vector3(data.position.x - startPos.x, data.position.y - startPos.y);
+            stickMovement.position = Vector3.ClampMagnitude(new Vector3(newPos.x, newPos.y, newPos.z), MovementRange) + startPos;
 
             UpdateAxes(stickMovement.position);
         }
