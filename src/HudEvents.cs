@@ -71,9 +71,7 @@ public class HudEvents : EventController
         AddListener<OnHelpEvent>(OnHelp);
         AddListener<OnCameraEvent>(OnCamera);
         AddListener<OnNextEvent>(OnNext);
-        // Here OnHomeEvent is the event type in the type argument and the handler method in the
-        // call argument.
-        AddListener<OnHomeEvent>(OnHomeEvent);
+        AddListener<OnHomeEvent>(OnHome);
         AddListener<OnRestartEvent>(OnRestart);
         AddListener<OnShowMissionCompleteEvent>(OnShowMissionComplete);
         AddListener<OnHideMissionCompleteEvent>(OnHideMissionComplete);
@@ -86,7 +84,7 @@ public class HudEvents : EventController
         RemoveListener<OnHelpEvent>(OnHelp);
         RemoveListener<OnCameraEvent>(OnCamera);
         RemoveListener<OnNextEvent>(OnNext);
-        RemoveListener<OnHomeEvent>(OnHomeEvent);
+        RemoveListener<OnHomeEvent>(OnHome);
         RemoveListener<OnRestartEvent>(OnRestart);
         RemoveListener<OnShowMissionCompleteEvent>(OnShowMissionComplete);
         RemoveListener<OnHideMissionCompleteEvent>(OnHideMissionComplete);
@@ -184,7 +182,7 @@ public class HudEvents : EventController
         }
     }
 
-    private void OnHomeEvent(OnHomeEvent e)
+    private void OnHome(OnHomeEvent e)
     {
         if (OnHomeButtonPressed != null)
         {

@@ -24,25 +24,25 @@ public class NoCollisionModifier : MissionModifier {
         if (_Active)
         {
             //or create collider conditions
-            bool contaminateAir = true;
+            bool unsafeHit = true;
             string hitTag = col.gameObject.tag;
             // These tags are always allowed.
             if (hitTag == "TerrainObjective" || hitTag == "StarIgnoresCollision" || hitTag == "Terrain"
                 || hitTag == "SandDump"){
-                contaminateAir = false;
+                unsafeHit = false;
                 return;
             }
             // Any tag that matches a PalleteTypes name is also allowed.
             string[] pallete = System.Enum.GetNames(typeof(PalleteTypes));
             for (int i = 0; i < pallete.Length; ++i) {
                 if (hitTag == pallete[i]) {
-                    contaminateAir = false;
+                    unsafeHit = false;
                     return;
                 }
             }
 
             //If hit no allowed/safe objects, fail
-            if (contaminateAir) {
+            if (unsafeHit) {
                 Debug.Log("COLLISION WITH " + hitTag);
                 // Fails once, then deactivates so later hits do not report again.
                 OnModifierFailed();

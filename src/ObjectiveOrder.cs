@@ -29,11 +29,11 @@ public class ObjectiveOrder : MonoBehaviour
 
         // Only active objects are found, so objectives that are already inactive are left as they
         // are.
-        foreach (var allObjectives in FindObjectsOfType<MissionObjective>())
+        foreach (var objective in FindObjectsOfType<MissionObjective>())
         {
-            if (!allObjectives.GlobalObjective)
-                if (!objectives.Contains(allObjectives))
-                    allObjectives.gameObject.SetActive(false);
+            if (!objective.GlobalObjective)
+                if (!objectives.Contains(objective))
+                    objective.gameObject.SetActive(false);
         }
     }
 
