@@ -88,12 +88,12 @@ namespace WelbeVel.Audio
         private void SetVolume(string name, float volume)
         {
             volume = Mathf.Clamp01(volume);
-            var audioVolumes = AudioVolumes.Find(v => v.Name == name);
+            var audioVolume = AudioVolumes.Find(v => v.Name == name);
 
-            if(audioVolumes == null) return;
+            if(audioVolume == null) return;
 
-            audioVolumes.Volume = volume;
-            SetVolumeInMixer(audioVolumes.Name, audioVolumes.Volume);
+            audioVolume.Volume = volume;
+            SetVolumeInMixer(audioVolume.Name, audioVolume.Volume);
         }
 
 
@@ -110,9 +110,9 @@ namespace WelbeVel.Audio
 
         public float GetVolume(SoundType soundType)
         {
-            var audioVolumes = AudioVolumes.Find(a => a.Name == soundType.ToString());
-            if(audioVolumes == null) return 1;
-            return audioVolumes.Volume;
+            var audioVolume = AudioVolumes.Find(a => a.Name == soundType.ToString());
+            if(audioVolume == null) return 1;
+            return audioVolume.Volume;
         }
 
         public void SetVolume(SoundType soundType, float volume)
