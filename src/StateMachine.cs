@@ -24,13 +24,13 @@ public class StateMachine<T> where T : struct, IConvertible {
     /// <summary>
     /// Handlers are resolved once here, so methods added to the target later are not seen.
     /// </summary>
-    public StateMachine(object className)
+    public StateMachine(object owner)
     {
         if (!typeof(T).IsEnum)
         {
             throw new ArgumentException("T must be an enumerated type");
         }
-        stateClass = className;
+        stateClass = owner;
         CreateDelegate();
     }
 
@@ -52,22 +52,22 @@ public class StateMachine<T> where T : struct, IConvertible {
         }
 
         // Enum values are used as array indexes, so they must run from 0 to count-1 with no gaps.
-        int tempS = (int)(object)state;
+        int newIndex = (int)(object)state;
 
         // Re-entering the current or pending state does nothing once the first state has been set.
-        if (((int)(object)currentState == tempS || (int)(object)newState == tempS) && isInitialized)
+        if (((int)(object)currentState == newIndex || (int)(object)newState == newIndex) && isInitialized)
         {
             return;
         }
 
-        int tempCs = (int)(object)currentState;
+        int currentIndex = (int)(object)currentState;
 
         newState = state;
 
         // The very first SetState skips End, because no state has been entered yet.
-        if (EndState[tempCs] != null && isInitialized)
+        if (EndState[currentIndex] != null && isInitialized)
         {
-            EndState[tempCs].Invoke();
+            EndState[currentIndex].Invoke();
         }
 
         // The flag is set before Begin runs, so a SetState called inside Begin is already subject
@@ -79,14 +79,14 @@ public class StateMachine<T> where T : struct, IConvertible {
         currentState = state;
 
         // Begin runs after currentState is updated, so the handler sees the new state.
-        if (StartState[tempS] != null)
+        if (StartState[newIndex] != null)
         {
-            StartState[tempS].Invoke();
+            StartState[newIndex].Invoke();
         }
 
-        if (forceUpdate && UpdateState[tempS] != null)
+        if (forceUpdate && UpdateState[newIndex] != null)
         {
-            UpdateState[tempS].Invoke();
+            UpdateState[newIndex].Invoke();
         }
     }
 
@@ -128,11 +128,11 @@ public class StateMachine<T> where T : struct, IConvertible {
     /// </summary>
     public void Update()
     {
-        int tempCs = (int)(object)currentState;
+        int currentIndex = (int)(object)currentState;
 
-        if (UpdateState[tempCs] != null)
+        if (UpdateState[currentIndex] != null)
         {
-            UpdateState[tempCs].Invoke();
+            UpdateState[currentIndex].Invoke();
         }
     }
 }

@@ -17,14 +17,14 @@ namespace WelbeVel
 		
 		private object stateClass ;
 		
-		public StateMachine(object className)
+		public StateMachine(object owner)
 		{
 			if(typeof(T).IsEnum == false)
 			{
 				throw new ArgumentException("T must be an enumerated type");
 			}
 		
-			stateClass = className;	
+			stateClass = owner;	
 			CreateDelegate() ;
 		}
 	
