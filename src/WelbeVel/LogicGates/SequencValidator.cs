@@ -70,8 +70,7 @@ namespace WelbeVel.LogicGates
         /// </summary>
         private byte Result(GateTypes gateType, byte input1, byte input2)
         {
-            ILogicGate gate;
-            gate = LogicGateFactory.GetLogicGate(gateType);
+            ILogicGate gate = LogicGateFactory.GetLogicGate(gateType);
             gate.AddInput(input1);
             gate.AddInput(input2);
             return gate.Validate();

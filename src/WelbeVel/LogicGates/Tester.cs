@@ -82,8 +82,7 @@ namespace WelbeVel.LogicGates
         public byte TestSequence(GateTypes[] gateTypes, byte[] inputs)
         {
             SequencValidator sequencValidator = new SequencValidator();
-            byte result = sequencValidator.Validate(gateTypes, inputs);
-            return result;
+            return sequencValidator.Validate(gateTypes, inputs);
         }
     }
 }

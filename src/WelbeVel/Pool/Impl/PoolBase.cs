@@ -82,9 +82,7 @@ namespace WelbeVel.Pool.Impl
         protected IPoolableItem HandleNullPrefab()
         {
             GameObject tempGameObject = new GameObject();
-            IPoolableItem item = tempGameObject.AddComponent<PoolableItem>();
-
-            return item;
+            return tempGameObject.AddComponent<PoolableItem>();
         }
 
         protected abstract IPoolableItem ReturnNewItem();
