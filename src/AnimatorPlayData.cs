@@ -7,7 +7,7 @@ using UnityEngine;
 /// Update.
 /// </summary>
 [Serializable]
-public class AnimatorPlayData : object
+public class AnimatorPlayData
 {
 
 	public float Progress

@@ -59,7 +59,7 @@ public class ForkLiftAnimations : VehicleAnimationBase
             SetInput(index: 0, input:Mathf.Clamp01(input));
 
         if (input > ONE)
-            SetInput(index: 1, input:Mathf.Clamp01(input - 1));
+            SetInput(index: 1, input:Mathf.Clamp01(input - ONE));
 
          // The events fire once on arriving at 0 or at 2, not on every tick spent resting there.
          if (input != _lastValue)

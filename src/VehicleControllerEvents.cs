@@ -98,9 +98,7 @@ public class VehicleControllerEvents : EventController {
     {
         // A null id matches every vehicle. Otherwise the id must equal the VehicleType name
         // exactly, case included.
-        var isCorrect = id == null || type.ToString() == id;
-
-        return isCorrect;
+        return id == null || type.ToString() == id;
     }
 
     private void OnReleaseControls(ReleaseControlsEvent e)
