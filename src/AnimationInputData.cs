@@ -61,9 +61,9 @@ public struct AnimationInputData
     }
 
 	/// <summary>
-	/// arcadeTimeTime sets ArcadeTime.
+	/// arcadeTime sets ArcadeTime.
 	/// </summary>
-	public AnimationInputData(int index, float speed, bool looping, bool useAxis, VehicleInputs positiveInput, VehicleInputs negativeInput, float arcadeTimeTime)
+	public AnimationInputData(int index, float speed, bool looping, bool useAxis, VehicleInputs positiveInput, VehicleInputs negativeInput, float arcadeTime)
 	{
 		_index 		   = index;
 		_speed 		   = speed;
@@ -71,6 +71,6 @@ public struct AnimationInputData
 		_useAxis 	   = useAxis;
 		_positiveInput = positiveInput;
 		_negativeInput = negativeInput;
-        _arcadeTime = arcadeTimeTime;
+        _arcadeTime = arcadeTime;
     }
 }

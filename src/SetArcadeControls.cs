@@ -8,11 +8,11 @@ public class SetArcadeControls : MonoBehaviour
     private void Start()
     {
         // A stored 0 means arcade is on. A missing key also reads 0, so arcade is the default.
-        float isArcade = PlayerPrefs.GetInt("Arcade");
+        int controlType = PlayerPrefs.GetInt("Arcade");
 
         if (toggle != null)
         {
-            if (isArcade == 0)
+            if (controlType == 0)
             {
                 toggle.isOn = true;
             }
@@ -23,9 +23,9 @@ public class SetArcadeControls : MonoBehaviour
         }
     }
 
-    public void UseArcadeControls(bool isTrue)
+    public void UseArcadeControls(bool useArcade)
     {
-        if (isTrue == true)
+        if (useArcade == true)
         {
             PlayerPrefs.SetInt("Arcade", 0);
         }

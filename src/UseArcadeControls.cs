@@ -5,7 +5,7 @@ public class UseArcadeControls : MonoBehaviour
     public GameObject AdvancedControls;
     public GameObject ArcadeControls;
 
-    private bool isTrue;
+    private bool useArcade;
 
     // Use this for initialization
     void Awake()
@@ -14,11 +14,11 @@ public class UseArcadeControls : MonoBehaviour
         // the key was never saved. Any other value selects the advanced layout.
         if (PlayerPrefs.GetInt("Arcade") == 0)
         {
-            isTrue = true;
+            useArcade = true;
         }
         else
         {
-            isTrue = false;
+            useArcade = false;
         }
         SetControls();        
         // The handler subscribes after the first layout is applied. OnDestroy removes it so the
@@ -35,7 +35,7 @@ public class UseArcadeControls : MonoBehaviour
     private void SetControls()
     {
                     
-        if (isTrue)
+        if (useArcade)
         {
             ArcadeControls.SetActive(true);
             AdvancedControls.SetActive(false);
@@ -48,15 +48,15 @@ public class UseArcadeControls : MonoBehaviour
             
     }
 
-    void OnToggleArcadeControls(int obj)
+    void OnToggleArcadeControls(int controlType)
     {
-        if (obj == 0)
+        if (controlType == 0)
         {
-            isTrue = true;
+            useArcade = true;
         }
         else
         {
-            isTrue = false;
+            useArcade = false;
         }
         SetControls();
     }

@@ -112,10 +112,10 @@ public class VehicleControllerEvents : EventController {
     /// <summary>
     /// The int is passed to subscribers unchanged. Nothing happens when there are no subscribers.
     /// </summary>
-    public static void ToggleArcadeControls(int isTrue)
+    public static void ToggleArcadeControls(int controlType)
     {
         if (OnToggleArcadeControls != null)
-            OnToggleArcadeControls(isTrue);
+            OnToggleArcadeControls(controlType);
     }
 
     #endregion
