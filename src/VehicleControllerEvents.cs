@@ -98,9 +98,7 @@ public class VehicleControllerEvents : EventController {
     {
         // A null id matches every vehicle. Otherwise the id must equal the VehicleType name
         // exactly, case included.
-        var isCorrect = id == null || type.ToString() == id;
-
-        return isCorrect;
+        return id == null || type.ToString() == id;
     }
 
     private void OnReleaseControls(ReleaseControlsEvent e)
@@ -114,10 +112,10 @@ public class VehicleControllerEvents : EventController {
     /// <summary>
     /// The int is passed to subscribers unchanged. Nothing happens when there are no subscribers.
     /// </summary>
-    public static void ToggleArcadeControls(int isTrue)
+    public static void ToggleArcadeControls(int controlType)
     {
         if (OnToggleArcadeControls != null)
-            OnToggleArcadeControls(isTrue);
+            OnToggleArcadeControls(controlType);
     }
 
     #endregion
