@@ -143,7 +143,7 @@ public class CraneController : VehicleAnimationController
 
 		// Spawns 2 units above the cable start, matching the joint's initial connected anchor
 		// height.
-		GameObject g = Instantiate(CraneHookPrefab, CablesStartLocation.transform.position + new Vector3(0, 2, 0), Quaternion.identity);
+		GameObject g = (GameObject)Instantiate(CraneHookPrefab, CablesStartLocation.transform.position + new Vector3(0, 2, 0), Quaternion.identity);
 		g.transform.position = CablesStartLocation.transform.position  + new Vector3(0, 2, 0);
 		return g.GetComponent<CraneHook> ();
 	}
