@@ -53,12 +53,12 @@ public class ItemEditorDataReader
     public static void DeleteData(string file)
     {
         DirectoryInfo info = new DirectoryInfo(Application.persistentDataPath); //datapath
-        FileInfo[] fileInfo = info.GetFiles();
-        foreach (FileInfo Files in fileInfo)
+        FileInfo[] files = info.GetFiles();
+        foreach (FileInfo fileInfo in files)
         {
-            if (Files.Name == file + ".dat")
+            if (fileInfo.Name == file + ".dat")
             {
-                Files.Delete();
+                fileInfo.Delete();
             }
         }
     }
@@ -66,10 +66,10 @@ public class ItemEditorDataReader
     public static void DeleteAllFiles()
     {
         DirectoryInfo info = new DirectoryInfo(Application.persistentDataPath); //datapath
-        FileInfo[] fileInfo = info.GetFiles();
-        foreach (FileInfo Files in fileInfo)
+        FileInfo[] files = info.GetFiles();
+        foreach (FileInfo fileInfo in files)
         {
-            Files.Delete();
+            fileInfo.Delete();
         }
     }
 }

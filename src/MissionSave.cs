@@ -49,14 +49,14 @@ public class MissionSave : MonoBehaviour
     /// </summary>
     private void UnlockBonusSkin()
     {
-        string skinIndex = GetBonusSkinID();
+        string bonusSkinID = GetBonusSkinID();
         string[] skinOrder = GetSkinOrderList();
         SkinOrderUnlock skinOrderUnlock = new SkinOrderUnlock(skinOrder);
 
-        string[] unlockedSkins = GetUnlockedSkins(skinIndex);
+        string[] unlockedSkins = GetUnlockedSkins(bonusSkinID);
         string id = skinOrderUnlock.GetNextUnlock(unlockedSkins);
 
-        SaveSystem.UnlockSkinByID(skinIndex, id);
+        SaveSystem.UnlockSkinByID(bonusSkinID, id);
 
         if (OnSkinUnlocked != null)
         {

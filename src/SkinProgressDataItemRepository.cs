@@ -9,7 +9,7 @@ public class SkinProgressDataItemRepository : Repository
     public const string Category = "Skins";
 
     public const string Skin_Name = "SkinName";
-    public const string Skin_IsUnlocked = "IsBuyable";
+    public const string Skin_IsBuyable = "IsBuyable";
     public const string Skin_IsUsed = "IsUsed";
     public const string Skin_IsOwned = "IsOwned";
     public const string Skin_IsCompletePack = "IsCompletePack";

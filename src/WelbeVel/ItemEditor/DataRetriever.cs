@@ -93,11 +93,11 @@ namespace WelbeVel.ItemEditor
         {
             // Filters apply in order: set, then Common rarity, then Tier_1, then category. More
             // than one final match throws; none gives null.
-            IEnumerable<JToken> collection1 = GetSet(setName);
-            collection1 = GetRarity("Common", collection1);
-            collection1 = GetTier("Tier_1", collection1);
+            IEnumerable<JToken> collection = GetSet(setName);
+            collection = GetRarity("Common", collection);
+            collection = GetTier("Tier_1", collection);
 
-            JToken item = collection1.SingleOrDefault(x => x["category"].ToString() == categoryType.ToString());
+            JToken item = collection.SingleOrDefault(x => x["category"].ToString() == categoryType.ToString());
 
             return item;
         }

@@ -31,11 +31,11 @@ namespace WelbeVel.ItemEditor {
             // empty.
             JArray f_mcollection = token["properties"]["meshesCollection"] as JArray;
 
-            JObject prop2 = Item.AddCollection(f_mcollection, "Main");
-            Item.AddToCollection(prop2["items"] as JArray);
+            JObject mainCollection = Item.AddCollection(f_mcollection, "Main");
+            Item.AddToCollection(mainCollection["items"] as JArray);
 
-            JObject prop3 = Item.AddCollection(f_mcollection, "Addon");
-            Item.AddToCollection(prop3["items"] as JArray);
+            JObject addonCollection = Item.AddCollection(f_mcollection, "Addon");
+            Item.AddToCollection(addonCollection["items"] as JArray);
 
             // The true flag is passed for every number and string field and false for every type
             // field. What the flag does is decided by Item.AddFieldProperty.
