@@ -125,7 +125,7 @@ public class MissionItemRepository : Repository
 
         if(data == null)
         {
-            return new BonusData("DEFAULT_BONUS_DATA");
+            return new BonusData(BonusData.DefaultBonusName);
         }
 
         return data;
@@ -144,7 +144,7 @@ public class MissionItemRepository : Repository
 
         if(data == null)
         {
-            data = new BonusData("DEFAULT_BONUS_DATA");
+            data = new BonusData(BonusData.DefaultBonusName);
         }
 
         return data;
@@ -169,7 +169,7 @@ public class MissionItemRepository : Repository
 
         }
 
-        public BonusData(string name) : this(name, -1, -1, -1)
+        public BonusData(string name) : this(name, DefaultValue, DefaultValue, DefaultValue)
         {
 
         }

@@ -98,6 +98,6 @@ public class MissionSave : MonoBehaviour
 
     private int GetStarValue(bool star1, bool star2, bool star3)
     {
-        return (star1 ? 1 : 0) + (star2 ? 2 : 0) + (star3 ? 4 : 0);
+        return (star1 ? SaveSystem.FirstStar : 0) + (star2 ? SaveSystem.SecondStar : 0) + (star3 ? SaveSystem.ThirdStar : 0);
     }
 }
