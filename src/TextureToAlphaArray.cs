@@ -13,7 +13,7 @@ public class TextureToAlphaArray : MonoBehaviour
 		float[] writeArray;
 
 		// Resizing a copy leaves the source texture asset unchanged.
-		Texture2D readTex = (Texture2D)Instantiate(tex);
+		Texture2D readTex = Instantiate(tex);
 
 		TextureScale.Bilinear(readTex, texRes, texRes);
 

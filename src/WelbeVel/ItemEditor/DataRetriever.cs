@@ -97,9 +97,7 @@ namespace WelbeVel.ItemEditor
             collection = GetRarity("Common", collection);
             collection = GetTier("Tier_1", collection);
 
-            JToken item = collection.SingleOrDefault(x => x["category"].ToString() == categoryType.ToString());
-
-            return item;
+            return collection.SingleOrDefault(x => x["category"].ToString() == categoryType.ToString());
         }
 
         public static float GetHealth(JToken item)

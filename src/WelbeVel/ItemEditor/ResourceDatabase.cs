@@ -112,9 +112,7 @@ namespace WelbeVel.ItemEditor
             if (!isInitialized)
                 Init();
 
-            JEnumerable<JToken> data = database[DefaultItemPath].Children();
-
-            return data;
+            return database[DefaultItemPath].Children();
         }
 
         public static T GetItemValue<T>(JToken token, string property)

@@ -6,8 +6,7 @@ namespace WelbeVel.Data.Images
 
         public IAtlasInfo GetAtlasInfo()
         {
-            IAtlasInfo element = null;
-            return element;
+            return null;
         }
 
         #endregion Methods

@@ -6,8 +6,7 @@ namespace WelbeVel.Data.Images
 
         public ISpriteInfo GetSpriteInfo()
         {
-            ISpriteInfo element = null;
-            return element;
+            return null;
         }
 
         #endregion Methods
