@@ -49,14 +49,14 @@ public class MissionSave : MonoBehaviour
     /// </summary>
     private void UnlockBonusSkin()
     {
-        string skinIndex = GetBonusSkinID();
+        string bonusSkinID = GetBonusSkinID();
         string[] skinOrder = GetSkinOrderList();
         SkinOrderUnlock skinOrderUnlock = new SkinOrderUnlock(skinOrder);
 
-        string[] unlockedSkins = GetUnlockedSkins(skinIndex);
+        string[] unlockedSkins = GetUnlockedSkins(bonusSkinID);
         string id = skinOrderUnlock.GetNextUnlock(unlockedSkins);
 
-        SaveSystem.UnlockSkinByID(skinIndex, id);
+        SaveSystem.UnlockSkinByID(bonusSkinID, id);
 
         if (OnSkinUnlocked != null)
         {
@@ -98,6 +98,6 @@ public class MissionSave : MonoBehaviour
 
     private int GetStarValue(bool star1, bool star2, bool star3)
     {
-        return (star1 ? 1 : 0) + (star2 ? 2 : 0) + (star3 ? 4 : 0);
+        return (star1 ? SaveSystem.FirstStar : 0) + (star2 ? SaveSystem.SecondStar : 0) + (star3 ? SaveSystem.ThirdStar : 0);
     }
 }
