@@ -41,6 +41,17 @@ public class TerrainObjectivesTests : WorldTest
         return go.AddComponent<T>();
     }
 
+    /// <summary>An excavator bucket's brush on an arm at (10, 6, 20), closed at 30 degrees.</summary>
+    private static ExcavatorTerrainModifier Bucket()
+    {
+        var arm = new GameObject("Arm").transform;
+        arm.position = new Vector3(10, 6, 20);
+        arm.localEulerAngles = new Vector3(30, 0, 0);
+        var bucketObject = new GameObject("Bucket");
+        bucketObject.transform.SetParent(arm);
+        return Brush<ExcavatorTerrainModifier>(bucketObject);
+    }
+
     private float Height(int x, int y)
     {
         return data.GetHeights(x, y, 1, 1)[0, 0];
@@ -182,13 +193,10 @@ public class TerrainObjectivesTests : WorldTest
     [Fact]
     public void DumpTarget_TwoFullExcavatorBucketsFillATruckOfTwiceTheirSize()
     {
-        var arm = new GameObject("Arm").transform;
-        arm.position = new Vector3(10, 6, 20);
-        var bucketObject = new GameObject("Bucket");
-        bucketObject.transform.SetParent(arm);
-        var bucket = Brush<ExcavatorTerrainModifier>(bucketObject);
-        bucketObject.GetComponent<BakedAlphaArray>().texRes = 7;
-        bucketObject.GetComponent<BakedAlphaArray>().alphaShapeFlat = Enumerable.Repeat(1f, 49).ToArray();
+        var bucket = Bucket();
+        var arm = bucket.transform.parent;
+        bucket.GetComponent<BakedAlphaArray>().texRes = 7;
+        bucket.GetComponent<BakedAlphaArray>().alphaShapeFlat = Enumerable.Repeat(1f, 49).ToArray();
         var truck = new GameObject("TruckBed");
         var target = truck.AddComponent<DumpTarget>();
         target.SandMesh = new GameObject("Sand").transform;
@@ -198,7 +206,7 @@ public class TerrainObjectivesTests : WorldTest
         Host.Frame();
         objective.SetObjectiveState(MissionObjectiveState.Active);
         bucket.SetEnabledState(true);
-        truck.SendMessage("OnTriggerEnter", bucketObject.GetComponent<Collider>());
+        truck.SendMessage("OnTriggerEnter", bucket.GetComponent<Collider>());
 
         foreach (var state in new[] { MissionObjectiveState.Active, MissionObjectiveState.Complete })
         {
@@ -213,12 +221,8 @@ public class TerrainObjectivesTests : WorldTest
     [Fact]
     public void ExcavatorTerrainModifier_PoursTheSandBackOntoTheGroundOutsideATruck()
     {
-        var arm = new GameObject("Arm").transform;
-        arm.position = new Vector3(10, 6, 20);
-        arm.localEulerAngles = new Vector3(30, 0, 0);
-        var bucketObject = new GameObject("Bucket");
-        bucketObject.transform.SetParent(arm);
-        var bucket = Brush<ExcavatorTerrainModifier>(bucketObject);
+        var bucket = Bucket();
+        var arm = bucket.transform.parent;
         bucket.terrainSubtractFactor = 0.1f;
         bucket.maxSand = 0.9f;
         bucket.SetEnabledState(true);
@@ -233,12 +237,8 @@ public class TerrainObjectivesTests : WorldTest
     [Fact]
     public void ExcavatorTerrainModifier_OpenedOverATruckLeavesTheGroundAlone()
     {
-        var arm = new GameObject("Arm").transform;
-        arm.position = new Vector3(10, 6, 20);
-        arm.localEulerAngles = new Vector3(30, 0, 0);
-        var bucketObject = new GameObject("Bucket");
-        bucketObject.transform.SetParent(arm);
-        var bucket = Brush<ExcavatorTerrainModifier>(bucketObject);
+        var bucket = Bucket();
+        var arm = bucket.transform.parent;
         bucket.terrainSubtractFactor = 0.1f;
         bucket.SetEnabledState(true);
         Host.Frames(60);
